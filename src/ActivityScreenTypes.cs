@@ -1,0 +1,8 @@
+public enum ActivityScreenTypes
+{
+	SITUATION,
+	THOUGHTS,
+	FEELINGS,
+	BEHAVIOUR,
+	NORMAL,
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AnimationButton : MonoBehaviour
+{
+	[SerializeField] tk2dSpriteAnimator spriteAnimator;
+	
+	void OnButtonPressed()
+	{
+		
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CreatePlanManager : MonoBehaviour 
+{
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

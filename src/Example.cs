@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Example : MonoBehaviour
+{
+    public string[] textInTextFields;
+      
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class GnatTrappingLockableButton : LockableButton
+{
+    [SerializeField]
+    PlayerPrefsManager.gnatTrappingProgress minimumProgressRequiredToUseButton;
+
+    bool nameChanged;
+
+    protected override void OnEnable()
+    {
+        if (Singleton<SessionProgressionManager>.Instance.GetProgression() >= 2 && !nameChanged)
+        {
+            nameChanged = true;
+            name += "10Gnats";
+        }
+
+        if (PlayerPrefsManager.GetGnatTrappingCurrentProgress() >= minimumProgressRequiredToUseButton)
+            ShowButton();
+        else
+            LockButton();
+
+        item.OnClick += OnButtonClicked;
+    }
+
+    public override bool CheckNewStatus()
+    {
+        return true;
+    }
+
+    public override void OnButtonClicked()
+    {
+        if (!PlayerPrefs.HasKey(name))
+        {
+            PlayerPrefs.SetString(name, string.Empty);
+            PlayerPrefs.Save();
+            starUnlock.SetActive(false);
+        }
+    }
+}

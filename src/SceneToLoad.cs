@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SceneToLoad : MonoBehaviour
+{
+	public string sceneToLoad;
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
+{
+	// reference to all the smiley dropdown controls
+	[SerializeField] SmileyValueHolder [] smileyControls;
+
+	public void Initialize (string text, System.Action previousCallback, tk2dSpriteCollectionData spriteCollectionData, string sprite, Vector3 scale, Vector3 spriteOffset, bool isPositiveScreen)
+	{
+		base.Initialize (text, previousCallback, spriteCollectionData, sprite, spriteOffset, scale);
+
+		for(int i = 0; i < smileyControls.Length; i ++)
+		{
+			smileyControls[i].Initialize(isPositiveScreen);
+		}
+	}
+
+	protected override Dictionary<string, object> SaveInfoFromScreen ()
+	{
+		Dictionary<string, object> parameters = base.SaveInfoFromScreen ();
+
+		Dictionary<string, object> element;
+
+		List<object> temp = new List<object>();
+
+		for(int i = 0; i < smileyControls.Length; i ++)
+		{
+			if(smileyControls[i].spriteCollectionData != null)
+			{
+				element = new Dictionary<string, object>();
+
+				element.Add(DictionaryKeys.SPRITE_ID, smileyControls[i].smileySpriteId);
+				element.Add(DictionaryKeys.SPRITE_COLLECTION_NAME, smileyControls[i].spriteCollectionData.spriteCollectionName);
+				temp.Add(element);
+			}
+		}
+		parameters.Add("Smiley", temp);
+		return parameters;
+	}
+
+	public void PreFillTextMesh(string[] textFields, string[] smileySpriteIds, tk2dSpriteCollectionData [] spriteCollectionData, bool allowUserInput)
+	{
+		base.PreFillTextMesh (textFields, allowUserInput);
+
+		for(int i = 0; i < smileyControls.Length; i ++)
+		{
+			smileyControls[i].OnSmileySelected(smileySpriteIds[i], spriteCollectionData[i]);
+			smileyControls[i].GetComponent<tk2dUIItem>().enabled = false;
+		}
+	}
+
+
+}
