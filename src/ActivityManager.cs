@@ -259,7 +259,7 @@ public class ActivityManager : MonoBehaviour
                 activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen.SetActive(false);
                 activeTaskSet.Tasks[currentTaskIndex].gameObject.SetActive(false);
 
-                if (activeTaskSet.Tasks[currentTaskIndex].completedId != TaskID.NONE)
+                if (activeTaskSet.Tasks[currentTaskIndex].completedId != TaskID.INVALID)
                 {
                     AchievementManager.Instance.OnAchievementActionComplete(activeTaskSet.Tasks[currentTaskIndex].completedId);
                 }
@@ -300,6 +300,20 @@ public class ActivityManager : MonoBehaviour
         if(!currentScreen.initialized)
         {
             OnScreenInitialize();
+        }
+
+        // Screens showing earlier answers get the active task set's saved answers
+        string savedActivityDataJSON = PlayerPrefsManager.GetCurrentData();
+        if (activeTaskSet.shouldSave && savedActivityDataJSON != string.Empty)
+        {
+            if (currentScreen.GetType() == typeof(SplatThatHiveEvidenceScreen))
+            {
+                ((SplatThatHiveEvidenceScreen)currentScreen).Enabled(GetDataFromActiveTaskSet(savedActivityDataJSON), false);
+            }
+            else
+            {
+                currentScreen.Enabled(GetDataFromActiveTaskSet(savedActivityDataJSON));
+            }
         }
 
         // Set background colour according to screen id.
@@ -375,6 +389,7 @@ public class ActivityManager : MonoBehaviour
         Example example = currentUserInputActivityTask.gameObject.GetComponent<Example>();
         if (example != null)
         {
+            currentScreen.PreFillTextMesh(example.textInTextFields, true);
         }
 
     }
@@ -562,6 +577,11 @@ public class ActivityManager : MonoBehaviour
         for (int i = 0; i < achievementCompletionTaskIDs.Length; i++)
         {
             AchievementManager.Instance.OnAchievementActionComplete(achievementCompletionTaskIDs[i]);
+        }
+        SendAnyThoughtsToThoughtManager();
+        if (shouldSave)
+        {
+            PlayerPrefsManager.AddNewEntry(activityTitle, true);
         }
     }
     #endregion

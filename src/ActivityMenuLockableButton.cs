@@ -27,6 +27,16 @@ public class ActivityMenuLockableButton : LockableButton
 
     protected override void OnEnable()
     {        
+        if (Singleton<SessionProgressionManager>.Instance.GetProgression() >= minimumSessionNumberRequired)
+        {
+            ShowButton();
+            item.OnClick += OnButtonClicked;
+        }
+        else
+        {
+            LockButton();
+            item.OnClick += OnLockedButtonClicked;
+        }
         PlayerPrefs.Save();
     }
 

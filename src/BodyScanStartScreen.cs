@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SharedLogic;
 using Util;
 
 public class BodyScanStartScreen : MonoBehaviour 

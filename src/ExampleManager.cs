@@ -37,6 +37,7 @@ public class ExampleManager : MonoBehaviour
     {
         if(currentIndex<dataToUse.Length)
         {
+            Application.LoadLevelAdditive(scenesToLoadForExample[currentIndex]);
         }
 
     }

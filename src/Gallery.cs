@@ -43,7 +43,7 @@ public class Gallery : MonoBehaviour
         if (progress > 0)
         {
             print(progress);
-            if (progress >= PlayerPrefsManager.gnatTrappingProgress.secondWeek)
+            if (progress >= PlayerPrefsManager.gnatTrappingProgress.SPOT_A_GNAT_COMPLETED_10_GNATS)
             {
                 for (int i = 0; i < secondSet.Length; i++)
                 {

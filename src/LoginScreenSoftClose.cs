@@ -18,7 +18,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		pinText = Common.Cryptography.AES.Decrypt( PlayerPrefs.GetString( "pinText", string.Empty ), "AES_PASSWORD_PLACEHOLDER", null, null );
+		pinText = Common.Cryptography.AES.Decrypt( PlayerPrefs.GetString( "pinText", string.Empty ), "loginPassword", null, null );
 		numberOfAttempts = PlayerPrefs.GetInt( "pinAttempts", 0 );
 	}
 	
@@ -26,7 +26,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 	{
 		if( pinTextInput.Text == pinText )
 		{
-			StartCoroutine( validateCodeAgainstServer( Common.Cryptography.AES.Decrypt( PlayerPrefs.GetString( "AccessCode"), "AES_PASSWORD_PLACEHOLDER", null, null ), true ) );
+			StartCoroutine( validateCodeAgainstServer( Common.Cryptography.AES.Decrypt( PlayerPrefs.GetString( "AccessCode"), "loginPassword", null, null ), true ) );
 			pinTextInput.Text = string.Empty;
 			AppManager.ShowLoadingScreen();
 		}

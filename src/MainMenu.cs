@@ -1,6 +1,5 @@
 using UnityEngine;
 using Util;
-using SharedLogic;
 
 public class MainMenu : MonoBehaviour 
 {

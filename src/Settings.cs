@@ -27,6 +27,8 @@ public class Settings : MonoBehaviour
 
 	private void OnUnlockSessionButtonPressed( int sessionNumber )
 	{
+		Singleton<SessionProgressionManager>.Instance.SetProgression( sessionNumber );
+		unlockFeedbackPopUp.SetActive( true );
 	}
 
 	private void OnEnterButtonPressed()

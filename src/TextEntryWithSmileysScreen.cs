@@ -8,7 +8,7 @@ public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
 
 	public void Initialize (string text, System.Action previousCallback, tk2dSpriteCollectionData spriteCollectionData, string sprite, Vector3 scale, Vector3 spriteOffset, bool isPositiveScreen)
 	{
-		base.Initialize (text, previousCallback, spriteCollectionData, sprite, spriteOffset, scale);
+		base.Initialize (text, previousCallback, spriteCollectionData, sprite, scale, spriteOffset);
 
 		for(int i = 0; i < smileyControls.Length; i ++)
 		{

@@ -40,7 +40,7 @@ public class gNATTrappingHomePage : MonoBehaviour
 			{
 				switch ( nextProgress )
 				{
-				case PlayerPrefsManager.gnatTrappingProgress.SPOT_A_GNAT_COMPLETED:
+				case PlayerPrefsManager.gnatTrappingProgress.SPOT_A_GNAT_COMPLETED_5_GNATS:
 				{
 					overlayControllers[0].enabled = true;
 				}
@@ -60,7 +60,7 @@ public class gNATTrappingHomePage : MonoBehaviour
 			currentProgress = nextProgress;
 		}
 		
-		if( currentProgress == PlayerPrefsManager.gnatTrappingProgress.SPOT_A_GNAT_COMPLETED )
+		if( currentProgress == PlayerPrefsManager.gnatTrappingProgress.SPOT_A_GNAT_COMPLETED_5_GNATS )
 		{
 			trapAGnatButton.enabled = false;
 			StartCoroutine(UtilityFunctions.fadeAllElementsOverTimeFromGameObject(trapAGnatButton.gameObject, 0.5f, 2.0f));

@@ -72,6 +72,7 @@ namespace RALNEDEX.Audio
 		InGame_02,
 		InGame_03,
 		PauseMenu,
+		Minigame,
 		Max,
 		None,
 	}

@@ -1,0 +1,100 @@
+/*
+ * Keeps the stack of open screens and the scene's title bar and loading screen. A new screen on top
+ * hides the one below; removing it shows that one again with its title. Each scene that uses it
+ * holds one AppManager, which starts an empty stack.
+ */
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class AppManager : MonoBehaviour
+{
+	[SerializeField]
+	private tk2dTextMesh titleBar;
+
+	[SerializeField]
+	private GameObject loadingScreen;
+
+	private static AppManager instance;
+
+	private static List<ScreenComponent> screenBank = new List<ScreenComponent>();
+
+	void Awake()
+	{
+		instance = this;
+		screenBank.Clear();
+	}
+
+	public static void SetNewActiveScreen(ScreenComponent screen)
+	{
+		// A kept screen shown again registers again; it is on top already
+		if (screenBank.Count == 0 || screenBank[screenBank.Count - 1] != screen)
+		{
+			if (screenBank.Count > 0)
+			{
+				screenBank[screenBank.Count - 1].gameObject.SetActive(false);
+			}
+			screenBank.Add(screen);
+		}
+		SetScreenTitle(screen.screenTitle);
+	}
+
+	public static void RemoveScreen()
+	{
+		if (screenBank.Count == 0)
+		{
+			return;
+		}
+
+		ScreenComponent screen = screenBank[screenBank.Count - 1];
+		screenBank.RemoveAt(screenBank.Count - 1);
+		if (screen.shouldDestroy)
+		{
+			Destroy(screen.gameObject);
+		}
+		else
+		{
+			screen.gameObject.SetActive(false);
+		}
+
+		if (screenBank.Count > 0)
+		{
+			ScreenComponent below = screenBank[screenBank.Count - 1];
+			SetScreenTitle(below.screenTitle);
+			below.gameObject.SetActive(true);
+		}
+	}
+
+	public static void ClearScreenBank()
+	{
+		screenBank.Clear();
+	}
+
+	public static void SetScreenTitle(string title)
+	{
+		instance.titleBar.text = title;
+		instance.titleBar.Commit();
+	}
+
+	public static void ShowLoadingScreen()
+	{
+		instance.loadingScreen.SetActive(true);
+	}
+
+	public static void HideLoadingScreen()
+	{
+		instance.loadingScreen.SetActive(false);
+	}
+
+	// The loaded scenes hide the loading screen when they are ready
+	public static IEnumerator LoadLevels(string[] levels)
+	{
+		ShowLoadingScreen();
+		for (int i = 0; i < levels.Length; i++)
+		{
+			// The load happens at the end of this frame
+			Application.LoadLevelAdditive(levels[i]);
+			yield return null;
+		}
+	}
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class CoreBelief
+{
+	public string coreBeliefName;
+	public string coreBeliefDateTime;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// Only Settings, which uses the Util namespace, reads it
+namespace Util
+{
+	public class SessionsUnlockedButton : MonoBehaviour
+	{
+		public int sessionToUnlock;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SummaryTask : UserInputActivityTask
+{
+	public bool shouldSave;
+}

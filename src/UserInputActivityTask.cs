@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UserInputActivityTask : ActivityTask
+{
+	public string sceneNameToOpen;
+	public string screenTitle;
+	public bool isPositive;
+}
