@@ -14,10 +14,15 @@ namespace MiniJSON
 
 		public static object Deserialize(string json)
 		{
-			if (json == null)
+			try
+			{
+				using (JsonDocument document = JsonDocument.Parse(json))
+					return Convert(document.RootElement);
+			}
+			catch (System.Exception)
+			{
 				return null;
-			using (JsonDocument document = JsonDocument.Parse(json))
-				return Convert(document.RootElement);
+			}
 		}
 
 		static object Convert(JsonElement element)
