@@ -139,7 +139,7 @@ namespace Example
         {
             foreach (var f in typeof(PlayerPrefs).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public))
                 if (f.GetValue(null) is IDictionary d)
-                    return d.Cast<DictionaryEntry>().OrderBy(e => (string)e.Key, System.StringComparer.Ordinal).ToList();
+                    return d.Keys.Cast<string>().OrderBy(k => k, System.StringComparer.Ordinal).Select(k => new DictionaryEntry(k, d[k])).ToList();
             return new DictionaryEntry[0];
         }
     }

@@ -386,6 +386,11 @@ public class ActivityManager : MonoBehaviour
             currentScreen.OnCompleteWithDictionary += OnScreenComplete;
         }
 
+        if (currentScreen.GetType() == typeof(SliderScreen))
+        {
+            ((SliderScreen)currentScreen).AdditionalInitialization(!currentUserInputActivityTask.isPositive);
+        }
+
         Example example = currentUserInputActivityTask.gameObject.GetComponent<Example>();
         if (example != null)
         {

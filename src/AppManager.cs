@@ -1,6 +1,6 @@
 /*
  * Keeps the stack of open screens and the scene's title bar and loading screen. A new screen on top
- * hides the one below; removing it shows that one again with its title. Each scene that uses it
+ * hides the one below and the loading screen; removing it shows that one again with its title. Each scene that uses it
  * holds one AppManager, which starts an empty stack.
  */
 using UnityEngine;
@@ -37,6 +37,7 @@ public class AppManager : MonoBehaviour
 			screenBank.Add(screen);
 		}
 		SetScreenTitle(screen.screenTitle);
+		HideLoadingScreen();
 	}
 
 	public static void RemoveScreen()
@@ -86,7 +87,7 @@ public class AppManager : MonoBehaviour
 		instance.loadingScreen.SetActive(false);
 	}
 
-	// The loaded scenes hide the loading screen when they are ready
+	// The loaded scene's screen, or the screens' manager once they are ready, hides the loading screen
 	public static IEnumerator LoadLevels(string[] levels)
 	{
 		ShowLoadingScreen();

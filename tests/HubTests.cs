@@ -27,13 +27,17 @@ public class HubTests
     {
         Hub(1);
         Run("tap Sessions");
-        Assert.True(Shown("AppManager/Loading") && Shown("SessionsScreen"));
-        Run("tap Settings");
-        Assert.True(Shown("MainMenu/SettingsScreen") && Text("TitleBar") == "Settings");
-        Run("tap About");
-        Assert.True(Shown("AboutScreen") && !Shown("SettingsScreen") && !Shown("SoftClose"));
+        Assert.True(Shown("AppManager/Loading"));
+        Run("wait 0.1");
+        Assert.True(!Shown("AppManager/Loading") && Shown("SessionsScreen") && !Shown("SoftClose"));
         Run("pause");
         Assert.True(Shown("MainMenu/SoftClose/Pin"));
+        Hub(1);
+        Run("tap Settings");
+        Assert.True(Shown("MainMenu/SettingsScreen") && Text("TitleBar") == "Settings");
+        Hub(1);
+        Run("tap About");
+        Assert.True(Shown("AboutScreen") && !Shown("SettingsScreen") && Text("TitleBar") == "About");
     }
 
     [Fact]

@@ -2,7 +2,6 @@
 // components); then PlayerPrefsManager's entry lists.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using RALNEDEX.Audio;
 using UnityEngine;
 using Xunit;

@@ -165,7 +165,7 @@ namespace UnityEngine
 
     public sealed class Physics
     {
-        // Colliders are boxes of the object's world scale around its position.
+        // Colliders are boxes of the object's world scale around its position; as in Unity, one the line starts in is not hit.
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
         {
             return Engine.Found(typeof(Collider)).Cast<Collider>().Any(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && Hits(start, end, c.transform));
@@ -188,7 +188,7 @@ namespace UnityEngine
                 t0 = Math.Max(t0, Math.Min(u, v));
                 t1 = Math.Min(t1, Math.Max(u, v));
             }
-            return t0 <= t1;
+            return t0 <= t1 && t0 > 0;
         }
     }
 

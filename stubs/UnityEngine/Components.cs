@@ -26,11 +26,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return go.GetComponentInChildren(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return go.GetComponentInChildren<T>();
@@ -39,11 +34,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.SendMessage(methodName, value, options);
         }
     }
 

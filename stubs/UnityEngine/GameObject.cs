@@ -103,11 +103,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            SendMessage(methodName, null, options);
-        }
-
         // A name, or a path "A/B" of names ending at the object; active objects only.
         public static GameObject Find(string name)
         {

@@ -1,0 +1,196 @@
+// J15-J23: the chill-out zone and its notes, reached from the hub's ChillOut button; then the breathing ranges and
+// loop count, and the note name clash.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Harness;
+
+public class ChillOutTests
+{
+    // The hub, the chill-out menu, and the "Options" of that activity (on either page).
+    static void Open(string activity)
+    {
+        Start("Background");
+        PlayerPrefKeys.playerNotes.Clear();
+        string arrow = Example.Scenes.ChillOut.Pages[1].Contains(activity) ? "\ntap RightArrow" : "";
+        Run("tap ChillOut\nwait 0.1" + arrow + "\ntap " + activity + "\nwait 0.1");
+    }
+
+    static bool Has(string shown)
+    {
+        return Run("show").Contains(shown);
+    }
+
+    [Fact]
+    public void J15_ChillOutMenu()
+    {
+        Start("Background");
+        Run("tap ChillOut\nwait 0.1");
+        Assert.True(Shown("IntroOverlay") && Shown("Page1/Breathing") && !Shown("Page2"));
+        Run("tap RightArrow\ntap RightArrow");
+        GameObject left = GameObject.Find("LeftArrow"), right = GameObject.Find("RightArrow");
+        Assert.True(Has("PageNumber \"2/2\"") && Shown("Page2/Relaxation") && !Shown("Page1") && left.collider.enabled
+            && !right.collider.enabled && right.GetComponentInChildren<tk2dSprite>().color.a == 0.5f);
+        Run("tap LeftArrow\ntap Breathing\nwait 0.1");
+        Assert.True(Shown("Options/Start") && !Shown("ChillOut") && GameManager.instance.activity == "Breathing"
+            && PlayerPrefs.GetInt("Play Count") == 1 && !left.collider.enabled);
+        Run("tap BackButton\nwait 0.1");
+        Assert.True(Has("PageNumber \"1/2\"") && Shown("ChillOut/Page1") && !Shown("IntroOverlay") && !Shown("Options"));
+
+        Start("Background");
+        Run("tap ChillOut\nwait 0.1\ntap Settings");
+        Assert.True(Shown("ChillOut/SettingsScreen") && !BackButton.globalButton.collider.enabled);
+    }
+
+    [Fact]
+    public void J16_OptionsStartsWritesAndListsNotes()
+    {
+        Start("Background");
+        ES2.Save("Calm", "Breathing/old");
+        Run("tap ChillOut\nwait 0.1\ntap Breathing\nwait 0.1");
+        Assert.True(Has("TitleBar \"Breathing\"") && Shown("Options/Notes/old"));
+        Run("tap old\nwait 0.1");
+        Assert.True(Has("Note \"Calm\" \"Calm\"") && !Shown("Options"));
+        Run("tap Save\nwait 0.1\ntap WriteNote\nwait 0.1");
+        Assert.True(Shown("EndNotes/Note") && !Shown("Options"));
+        Run("tap Save\nwait 0.1\ntap Start\nwait 0.1");
+        Assert.True(Shown("Breathing/BreathingScreen/LengthMenu") && !Shown("Options") && !Shown("EndNotes"));
+    }
+
+    [Fact]
+    public void J17_Breathing()
+    {
+        Open("Breathing");
+        Run("tap Start\nwait 0.1\ntap Next");
+        Assert.True(Shown("PaceMenu") && !Shown("LengthMenu") && Shown("Head1") && !Shown("Head0"));
+        string log = "\n" + Run("tap PaceMenu/Start\nwait 1");
+        float scale = GameObject.Find("Circle").transform.localScale.x;
+        Assert.True(log.Contains("\n8\n") && Shown("Exercise/Timer") && !Shown("PaceMenu") && scale > 0.4f && scale < 0.6f);
+        Run("wait 69");
+        Assert.True(Shown("Exercise") && !Shown("EndNotes"));
+        Run("wait 5");
+        AudioSource fx = GameObject.Find("AudioManager").audio;
+        Assert.True(Shown("EndNotes") && !Shown("Breathing") && fx.clip.name == Example.Scenes.Hub.FinishSound);
+        Run("tap Save\nwait 0.1");
+        Assert.True(Shown("Breathing/EndScreen") && !Shown("BreathingScreen") && !BackButton.globalButton.collider.enabled);
+        Run("tap Close\nwait 0.1");
+        Assert.True(Shown("Options") && !Shown("Breathing"));
+    }
+
+    [Fact]
+    public void J18_BodyScan()
+    {
+        Open("Body ScanLong");
+        Run("tap Start\nwait 0.1\ntap Begin");
+        Assert.True(Shown("BodyScan/StartScreen") && !Shown("BodyScan/Intro"));
+        Run("wait 3");
+        AudioSource voice = GameObject.Find("BodyScan/Activity").audio;
+        Assert.True(!Shown("StartScreen") && voice.isPlaying && voice.clip.name == "Feet");
+        Run("tap Activity/Finish\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("BodyScan"));
+        Run("tap Save\nwait 0.1");
+        Assert.True(Shown("Options"));
+    }
+
+    [Fact]
+    public void J19_MindWandering()
+    {
+        Open("MindWandering");
+        Run("tap Start\nwait 0.1\ntap StartScreen/Start");
+        Assert.True(Shown("ActivityScreen") && !Shown("StartScreen")
+            && GameObject.Find("Sounds/Icon").GetComponent<tk2dSprite>().color.a == 0.7f && GameObject.Find("Sounds/Label").GetComponent<tk2dTextMesh>().color.a == 0.7f);
+        Run("tap Thoughts\nwait 2\ntap Thoughts\ntap Feelings\ntap Stop");
+        Assert.True(Has("Label \"Results\"") && Shown("ActivityScreen"));
+        Run("wait 2\ntap Sounds\ntap Stop");
+        Assert.True(Has("ThoughtsCount \"2\"") && Has("FeelingsCount \"1\"") && Has("SoundsCount \"0\"") && !Shown("ActivityScreen"));
+        Run("tap Finish\ntap Close\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("MindWandering"));
+    }
+
+    [Fact]
+    public void J21_Relaxation()
+    {
+        Open("Relaxation");
+        Run("tap Start\nwait 5");
+        AudioSource voice = tk2dUIAudioManager.Instance.audio;
+        Assert.True(voice.isPlaying && voice.clip.name == "Relaxation" && !Shown("Relaxation/Finish"));
+        Run("tap BackButton\nwait 0.1");
+        Assert.True(!voice.isPlaying && Shown("Options"));
+        Run("tap Start\nwait 21");
+        Assert.True(!voice.isPlaying && Shown("Relaxation/Finish"));
+        Run("tap Relaxation/Finish");
+        Assert.True(Shown("Relaxation/EndScreen") && !Shown("Relaxation/MainScreen"));
+        Run("tap Close\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("Relaxation"));
+    }
+
+    [Fact]
+    public void J22_SensoryExploration()
+    {
+        Open("SensoryExploration");
+        Run("tap Start\nwait 0.1\ntap ChooseItem\ntap Raisin");
+        Assert.True(Has("ChosenText \"Raisin\"") && GameObject.Find("Chosen").GetComponent<tk2dSprite>().spriteId == 1 && !Shown("Items"));
+        Run("tap Confirm/Yes");
+        foreach (string sense in new[] { "Look", "Touch", "Smell", "Listen", "Taste" })
+        {
+            Assert.True(Shown("Senses/" + sense) && !Shown("SelectScreen"));
+            Run("tap " + sense + "/Next");
+        }
+        Assert.True(Shown("SensoryExploration/EndScreen") && !Shown("Senses"));
+        Run("tap Close\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("SensoryExploration"));
+
+        Open("SensoryExploration");
+        Run("tap Start\nwait 0.1\ntap OwnItem\ntap FoodScreen/No\ntap Look/Next\ntap Touch/Next\ntap Smell/Next\ntap Listen/Next");
+        Assert.True(Shown("SensoryExploration/EndScreen") && !Shown("Senses"));
+    }
+
+    [Fact]
+    public void J23_Notes()
+    {
+        Open("Relaxation");
+        string folder = Path.Combine(Application.persistentDataPath, "Relaxation");
+        Run("tap WriteNote\nwait 0.1\ntype Note Felt calm\ntap Save\nwait 0.1");
+        string name = Path.GetFileName(Directory.GetFiles(folder).Single());
+        Assert.True(ES2.Load<string>("Relaxation/" + name) == "Felt calm" && PlayerPrefKeys.playerNotes.Contains(name)
+            && Shown("Options/Notes/" + name) && !Shown("EndNotes"));
+        Run("tap " + name + "\nwait 0.1");
+        Assert.True(Has("Note \"Felt calm\""));
+        Run("type Note Felt calmer\ntap Save\nwait 0.1\ntap " + name + "\nwait 0.1\ntype Note\ntap Save\nwait 0.1");
+        Assert.True(ES2.Load<string>("Relaxation/" + name) == "Felt calmer" && Shown("Options"));
+        Run("tap " + name + "\nwait 0.1\ntap Delete\nwait 0.1");
+        Assert.True(!File.Exists(Path.Combine(folder, name)) && !PlayerPrefKeys.playerNotes.Contains(name) && Shown("Options") && !Shown(name));
+    }
+
+    [Fact]
+    public void BreathingRangesAndLoopCount()
+    {
+        Open("Breathing");
+        Run("tap Start\nwait 0.1\nscroll Length 0.05");
+        Assert.True(Has("LengthText \"1 Minute\""));
+        Run("scroll Length 1");
+        Assert.True(Has("LengthText \"9 Minutes\""));
+        Run("scroll Length 0.5");
+        Assert.True(Has("LengthText \"5 Minutes\""));
+        Run("tap Next\nscroll Pace 0.06");
+        Assert.True(Has("PaceText \"2 Seconds\""));
+        Run("scroll Pace 1");
+        Assert.True(Has("PaceText \"10 Seconds\""));
+        Assert.Contains("\n10\n", "\n" + Run("tap PaceMenu/Start"));
+    }
+
+    [Fact]
+    public void NoteNameClashGetsSuffix()
+    {
+        if (DateTime.Now.Second > 50)
+            System.Threading.Thread.Sleep((61 - DateTime.Now.Second) * 1000);
+        Open("Relaxation");
+        Run("tap WriteNote\nwait 0.1\ntype Note one\ntap Save\nwait 0.1\ntap WriteNote\nwait 0.1\ntype Note two\ntap Save\nwait 0.1");
+        string name = DateTime.Now.ToString("hh-mm tt dd-MM-yyyy");
+        Assert.Equal("one", ES2.Load<string>("Relaxation/" + name));
+        Assert.Equal("two", ES2.Load<string>("Relaxation/" + name + "_1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("noteCount"));
+    }
+}

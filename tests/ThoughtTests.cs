@@ -1,0 +1,105 @@
+// J29-J32: the slider screen (gnat swatting), the thought scroller and the core belief selection (hive hunt) and
+// splat a hive, run by typed commands from the hub.
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Harness;
+using Activity = PlayerPrefKeys.ACTIVITY_ENUM;
+
+public class ThoughtTests
+{
+    static string Text(string path)
+    {
+        return Example.Commands.Find(path, TextWriter.Null).GetComponent<tk2dTextMesh>().text;
+    }
+
+    // The hub with these negative thoughts kept, then the activity loaded and started.
+    static void Open(string scene, params string[] thoughts)
+    {
+        Start("Background");
+        foreach (string thought in thoughts)
+            ThoughtManager.Instance.AddThought(thought);
+        Run("load " + scene + "\nwait 1\ntap Start\nwait 1");
+    }
+
+    static string Saved(Activity activity)
+    {
+        return PlayerPrefsManager.GetStringDataFromKey(PlayerPrefsManager.GetRecentEntryKey(activity));
+    }
+
+    [Fact]
+    public void J29_SlidersRateTheThoughtsBeforeAndAfter()
+    {
+        Open("GnatSwatting");
+        Run("type Input1 I am useless\ntype Input3 Nobody likes me\ntap Next\nwait 0.5");
+        Assert.True(Text("Slider1/Header") == "I am useless" && Text("Slider2/Header") == "Nobody likes me" && !Shown("Slider3"));
+        Run("scroll Slider1 0.8\nscroll Slider2 0.25");
+        Assert.True(Text("Slider1/Negative/Percent") == "80%" && Text("Slider2/Negative/Percent") == "25%");
+        Run("tap Next\nwait 0.5\ntype Input1 One slip is not a life\ntap Next\nwait 0.5\nscroll Slider1 0.3");
+        Assert.Equal("30%", Text("Slider1/Positive/Percent"));
+        Run("tap Next\nwait 0.5");
+        Assert.True(Shown("GnatSwattingDone"));
+        string saved = Saved(Activity.GNAT_SWATTING);
+        Assert.Contains("{\"ScrollbarHeader\":\"I am useless\",\"ScrollbarValue\":80}", saved);
+        Assert.Contains("\"ScrollbarValue\":25},\"IsBeforeQuestions\":true", saved);
+        Assert.Contains("\"ScrollbarValue\":30},\"1\":{\"ScrollbarHeader\":\"Nobody likes me\",\"ScrollbarValue\":0},\"IsBeforeQuestions\":false", saved);
+    }
+
+    [Fact]
+    public void J30_KeptThoughtsAreTogglesAndNextWaitsForOne()
+    {
+        Open("HiveHunt", "I am useless", "Nobody likes me");
+        string shown = Run("show");
+        Assert.True(shown.Contains("Thought(Clone) \"I am useless\"") && shown.Contains("Thought(Clone) \"Nobody likes me\""));
+        Assert.False(Shown("ThoughtScrollerScreen/Next"));
+        Run("toggle Thought(Clone)");
+        Assert.True(Shown("ThoughtScrollerScreen/Next"));
+        Run("toggle Thought(Clone)");
+        Assert.False(Shown("ThoughtScrollerScreen/Next"));
+        Run("toggle Thought(Clone)\ntap Next\nwait 0.5");
+        Assert.Contains("\"ThoughtsChosen\":[\"I am useless\"]", PlayerPrefsManager.GetCurrentData());
+    }
+
+    [Fact]
+    public void J31_ABeliefFromTheTableUnderTheChosenThoughts()
+    {
+        Open("HiveHunt", "I am useless");
+        Run("toggle Thought(Clone)\ntap Next\nwait 0.5");
+        Assert.True(Text("ThoughtScrollerAndCoreBeliefSelectionScreen/Content/Thought(Clone)") == "I am useless"
+            && !Shown("ThoughtScrollerAndCoreBeliefSelectionScreen/Next"));
+        Run("tap ChooseBelief");
+        Assert.True(Shown("CoreBeliefTable") && !Shown("HiveHuntActivity"));
+        Run("tap Unlovable");
+        Assert.True(!Shown("CoreBeliefTable") && Shown("ThoughtScrollerAndCoreBeliefSelectionScreen/Next"));
+        Run("tap Next\nwait 0.5");
+        Assert.True(Text("ChosenBelief") == "Unlovable" && Text("ThoughtsScrollerAndCoreBeliefPreviousEntryScreen/Content/Thought(Clone)") == "I am useless");
+        Run("type CoreBelief Nobody could love me\ntap Next\nwait 0.5");
+        Assert.True(Shown("HiveHuntDone") && PlayerPrefs.GetInt("ACHIEVEMENT_HIVE_HUNT_COMPLETE") == 1);
+        Assert.Contains("\"CoreBeliefChosenName\":\"Unlovable\"},{", Saved(Activity.HIVE_HUNT));
+        Assert.Contains("\"CoreBeliefChosenName\":\"Nobody could love me\"}", Saved(Activity.HIVE_HUNT));
+    }
+
+    [Fact]
+    public void J32_SplatAHiveWeighsTheEvidenceAndLeavesEarlyForTheTherapist()
+    {
+        Start("Background", new object[] { "SESSIONPROGRESSION", 3 });
+        PlayerPrefsManager.CreateSave(Activity.HIVE_HUNT);
+        PlayerPrefsManager.SaveProgress("{\"Activity\":[{\"Hive Hunt\":[{\"PageTitle\":\"Find The Core Belief\",\"CoreBeliefChosenName\":\"I am a failure\"}]}]}");
+        PlayerPrefsManager.AddNewEntry(Activity.HIVE_HUNT, true);
+        Run("tap Activities\nwait 1\ntap SplatAHive\nwait 1\ntap Start\nwait 1");
+        Assert.Equal("I am a failure", Text("CoreBelief(Clone)"));
+        Run("tap CoreBelief(Clone)\nwait 0.5\ntype Input1 I passed my exams\ntap Next\nwait 0.5\ntype Input1 I failed my test\ntap Next\nwait 0.5");
+        string shown = Run("show");
+        Assert.True(shown.Contains(" For \"I passed my exams\"") && shown.Contains(" Against \"I failed my test\""));
+        Run("tap StillTrue");
+        Assert.True(Shown("StillTrueResponse") && !Shown("Evidence"));
+        Run("tap OK");
+        Assert.True(Shown("Evidence") && !Shown("StillTrueResponse"));
+        Run("tap StillTrue\ntap Therapist");
+        Assert.True(Shown("TherapistResponse") && !Shown("SplatAHiveActivity"));
+        Run("tap BackToActivities\nwait 0.5");
+        Assert.True(Shown("ActivitiesMenu") && !Shown("SplatAHiveActivity") && !Shown("SplatAHiveDone") && !Shown("TherapistResponse"));
+        Assert.True(PlayerPrefs.GetInt("ACHIEVEMENT_EVIDENCE_AGAINST") == 1 && !PlayerPrefsManager.HasRecentEntryKey(Activity.SPLAT_A_HIVE));
+        Assert.Contains("\"CoreBeliefChosenName\":\"I am a failure\",\"CoreBeliefChosenDate\":\"", PlayerPrefsManager.GetCurrentData());
+    }
+}
