@@ -90,8 +90,29 @@ public class ChillOutTests
         Assert.True(!Shown("StartScreen") && voice.isPlaying && voice.clip.name == "Feet");
         Run("tap Activity/Finish\nwait 0.1");
         Assert.True(Shown("EndNotes") && !Shown("BodyScan"));
-        Run("tap Save\nwait 0.1");
-        Assert.True(Shown("Options"));
+
+        // The body animation focuses a part at 10 s and 20 s of its 30 s, pausing for each part's clip.
+        Open("Body ScanLong");
+        Run("tap Start\nwait 0.1\ntap Begin\nwait 3\nwait 12");
+        Animator body = GameObject.Find("BodyScan/Activity").GetComponent<Animator>();
+        voice = body.audio;
+        Assert.True(voice.isPlaying && voice.clip.name == "Legs" && !body.enabled);
+        Run("wait 34");
+        Assert.True(Shown("BodyScan/EndScreen") && !Shown("BodyScan/Activity") && voice.clip.name == "Chest");
+        Run("tap Close\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("BodyScan"));
+    }
+
+    [Fact]
+    public void J20_MindfulSeeing()
+    {
+        Open("MindfulSeeing");
+        Run("tap Start\nwait 5");
+        Assert.True(Shown("MindfulSeeing/MainScreen") && !Shown("MindfulSeeing/Finish"));
+        Run("wait 6\ntap MindfulSeeing/Finish");
+        Assert.True(Shown("MindfulSeeing/EndScreen") && !Shown("MindfulSeeing/MainScreen") && !Shown("MindfulSeeing/Finish"));
+        Run("tap Close\nwait 0.1");
+        Assert.True(Shown("EndNotes") && !Shown("MindfulSeeing"));
     }
 
     [Fact]

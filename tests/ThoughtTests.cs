@@ -93,7 +93,7 @@ public class ThoughtTests
         Assert.True(shown.Contains(" For \"I passed my exams\"") && shown.Contains(" Against \"I failed my test\""));
         Run("tap StillTrue");
         Assert.True(Shown("StillTrueResponse") && !Shown("Evidence"));
-        Run("tap OK");
+        Run("tap StillTrueResponse/OK");
         Assert.True(Shown("Evidence") && !Shown("StillTrueResponse"));
         Run("tap StillTrue\ntap Therapist");
         Assert.True(Shown("TherapistResponse") && !Shown("SplatAHiveActivity"));

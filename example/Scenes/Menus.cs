@@ -20,7 +20,7 @@ namespace Example.Scenes
         public static readonly object[,] Activities =
         {
             { "GnatSwatting", "GnatSwatting", 2 }, { "HiveHunt", "HiveHunt", 3 }, { "SplatAHive", "SplatAHive", 3 },
-            { "ActivityPlanner", "ActivityPlanner", 1 }
+            { "ActivityPlanner", "ActivityPlanner", 1 }, { "ThinkingStraight", "ThinkingStraight", 3 }
         };
 
         public static void Register()

@@ -7,9 +7,6 @@ namespace Example.Scenes
 {
     public static class Planner
     {
-        // The making activity's screens: scene and title.
-        public static readonly string[] Steps = { "TextEntryScreen", "What Will You Do?", "TextEntryScreen", "When Will You Do It?" };
-
         public static void Register()
         {
             Host.RegisterScene("ActivityPlanner", Build);
@@ -33,12 +30,12 @@ namespace Example.Scenes
 
             var make = Hub.Screen(null, "MakePlan", "Make My Plan");
             Thoughts.Manager<ActivityPlannerCreationActivityManager>(make, PlayerPrefKeys.ACTIVITY_ENUM.ACTIVITY_PLANNER,
-                Thoughts.TaskSet(make, "Plan", Steps), start, done);
+                Thoughts.TaskSet(make, "Plan", "TextEntryScreen", "What Will You Do?", "TextEntryScreen", "When Will You Do It?"), start, done);
 
             // The reviewing activity's one task, copied for each answer.
             var review = Hub.Screen(null, "ReviewPlan", "Review My Plan");
             var set = Thoughts.TaskSet(review, "Plan Review", "SummaryScreen", "");
-            Set(set, "shouldSave", false);
+            set.shouldSave = false;
             var prefabTask = set.Tasks[0];
             prefabTask.name = "PrefabTask";
             Thoughts.Manager<ActivityPlannerReviewActivityManager>(review, PlayerPrefKeys.ACTIVITY_ENUM.ACTIVITY_PLANNER, set, start, done,
@@ -56,9 +53,8 @@ namespace Example.Scenes
                 Text(slots[i].gameObject, "Label");
                 Sprite(slots[i].gameObject, "Image");
             }
-            var makes = new[] { make, make, make };
-            var reviews = new[] { review, review, review };
-            Set(screen, "items", slots, "titleTextMesh", Text(select, "Title"), "createPlanActivities", makes, "reviewPlanActivities", reviews);
+            Set(screen, "items", slots, "titleTextMesh", Text(select, "Title"), "createPlanActivities", new[] { make, make, make },
+                "reviewPlanActivities", new[] { review, review, review });
             Set(manager, "selectPlanScreen", select);
         }
     }

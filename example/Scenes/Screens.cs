@@ -192,8 +192,8 @@ namespace Example.Scenes
             Set(Set(screen, List(screen.gameObject)), "coreBeliefPrefab", Item<tk2dUIItem>("CoreBelief"));
         }
 
-        // The evidence ("For", "Against", "Splat", "NotSure", "StillTrue") and its response screens; the therapist
-        // response (from "StillTrueResponse/Therapist") holds "BackToActivities".
+        // The evidence ("For", "Against", "Splat", "NotSure", "StillTrue") and its responses; the therapist response
+        // (from "StillTrueResponse/Therapist"), a screen of its own over the activity, holds "BackToActivities".
         static void Evidence()
         {
             var screen = Root<SplatThatHiveEvidenceScreen>("SplatThatHiveEvidenceScreen", out _, false);
@@ -211,7 +211,7 @@ namespace Example.Scenes
             Text(still, "Text", "It can help to talk this through");
             Button(still, "OK", screen, "OnOkButtonPressed");
             Button(still, "Therapist", screen, "SpeakToTherapistButton");
-            var therapist = Go("TherapistResponse", root, false);
+            var therapist = Hub.Screen(root, "TherapistResponse", "Speak To Your Therapist");
             Text(therapist, "Text", "Speak to your therapist about this belief");
             var back = Go("BackToActivities", therapist).AddComponent<tk2dUIItem>();
             Set(screen, "positiveTextInput", forInput, "negativeTextInput", against, "evidenceScreen", evidence, "negativeResponseScreen", therapist,

@@ -168,7 +168,42 @@ namespace UnityEngine
         public bool enabled = true;
     }
 
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+    }
+
+    public sealed class AnimationClip : Object
+    {
+        public float length;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
+    }
+
+    // Plays its controller's first clip once from each activation, while enabled, sending the clip's events by name.
     public class Animator : Behaviour
     {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        float played;
+        int seen = -1;
+
+        internal void Advance(int frame, float deltaTime)
+        {
+            if (seen != frame - 1)
+                played = 0;
+            seen = frame;
+            if (!enabled || runtimeAnimatorController == null || runtimeAnimatorController.animationClips.Length == 0)
+                return;
+            float from = played;
+            played += deltaTime;
+            foreach (AnimationEvent e in runtimeAnimatorController.animationClips[0].events)
+                if (e.time > from - 1e-6f && e.time <= played - 1e-6f && gameObject.activeInHierarchy)
+                    gameObject.SendMessage(e.functionName);
+        }
     }
 }

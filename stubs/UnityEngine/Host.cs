@@ -65,6 +65,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
                 if (mb.live && mb.started)
                     Engine.Call(mb, "Update");
+            Engine.frame++;
+            foreach (Animator a in Engine.Found(typeof(Animator)).ToArray())
+                a.Advance(Engine.frame, Engine.deltaTime);
             foreach (Coroutine c in Engine.coroutines.ToArray())
                 if (!c.done && c.Ready())
                     Engine.Step(c);
@@ -138,7 +141,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
         internal static readonly Dictionary<string, GameObject> loaded = new Dictionary<string, GameObject>();
         static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
-        internal static int building;
+        internal static int building, frame;
         internal static double time;
         internal static float deltaTime = 1 / 30f;
         internal static string dataPath, wwwServer, levelName = "";
