@@ -37,6 +37,17 @@ namespace Example.Scenes
         }
 
         // The closing message of an activity, with its close button.
+        // An Animator playing one clip of that length, with events given as time, method name pairs.
+        static Animator Animation(GameObject go, float length, params object[] events)
+        {
+            var animator = go.AddComponent<Animator>();
+            var clip = new AnimationClip { length = length, events = new AnimationEvent[events.Length / 2] };
+            for (int i = 0; i < events.Length; i += 2)
+                clip.events[i / 2] = new AnimationEvent { time = (float)events[i], functionName = (string)events[i + 1] };
+            animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { clip } };
+            return animator;
+        }
+
         static GameObject End(GameObject root, Component target, string method)
         {
             var end = Go("EndScreen", root, false);
@@ -127,7 +138,7 @@ namespace Example.Scenes
             Sprite(activity, "Body");
             Button(activity, "Finish", scan, "OnFinishButtonPressed");
             Set(scan, "audioSource", activity.AddComponent<AudioSource>(), "audioList", new[] { Clip("Feet", 8), Clip("Legs", 8), Clip("Chest", 8) },
-                "bodyScanAnimation", activity.AddComponent<Animator>(), "bodyScanScreen", start, "chillOutPage", root.AddComponent<ChilloutPage>());
+                "bodyScanAnimation", Animation(activity, 30, 10f, "NewItemFocused", 20f, "NewItemFocused", 30f, "OnEndOfAnimation"), "bodyScanScreen", start, "chillOutPage", root.AddComponent<ChilloutPage>());
             Set(start, "introScreen", intro, "startScreen", ready, "activityScreen", activity, "timeToWait", 3f,
                 "endScreen", End(root, start, "CloseEndMessage"));
         }
@@ -165,6 +176,7 @@ namespace Example.Scenes
             var seeing = root.AddComponent<MindfulSeeing>();
             var main = Go("MainScreen", root);
             Text(main, "Text", "Look closely at one thing around you.");
+            Animation(root, 10, 10f, "DisplayFinishButton");
             Set(seeing, "mainScreen", main, "finishButton", Button(root, "Finish", seeing, "OnFinishPress", false).gameObject,
                 "endScreen", End(root, seeing, "OnEndMessageClose"));
         }
