@@ -25,7 +25,6 @@ namespace Example
                 case "type":
                     var input = Find(arg, output);
                     if (input?.GetComponent<tk2dUITextInput>() != null) input.GetComponent<tk2dUITextInput>().Type(rest);
-                    else if (input?.GetComponent<tk2dUITextInputCustom>() != null) input.GetComponent<tk2dUITextInputCustom>().Type(rest);
                     else if (input != null) output.WriteLine("? no text input on " + arg);
                     break;
                 case "scroll":
@@ -35,7 +34,6 @@ namespace Example
                 case "pick":
                     var menu = Find(arg, output);
                     if (menu?.GetComponent<tk2dUIDropDownMenu>() != null) menu.GetComponent<tk2dUIDropDownMenu>().Choose(rest);
-                    else if (menu?.GetComponent<tk2dUIDropDownMenuCustom>() != null) menu.GetComponent<tk2dUIDropDownMenuCustom>().Choose(rest);
                     else if (menu != null) output.WriteLine("? no drop-down on " + arg);
                     break;
                 case "toggle":
@@ -129,9 +127,7 @@ namespace Example
         {
             var mesh = go.GetComponent<tk2dTextMesh>();
             var input = go.GetComponent<tk2dUITextInput>();
-            var custom = go.GetComponent<tk2dUITextInputCustom>();
-            return (mesh != null ? " \"" + mesh.text + "\"" : "") + (input != null ? " \"" + input.Text + "\"" : "")
-                + (custom != null ? " \"" + custom.Text + "\"" : "");
+            return (mesh != null ? " \"" + mesh.text + "\"" : "") + (input != null ? " \"" + input.Text + "\"" : "");
         }
 
         // PlayerPrefs has no listing call: read the stand-in's store, sorted by key.

@@ -1,12 +1,9 @@
-// A table of buttons: a tap selects or deselects its item and tells onButtonPressed.
+// A table of buttons: a tap tells onButtonPressed of its item.
 using UnityEngine;
-using System.Collections.Generic;
 
 public class Table : MonoBehaviour
 {
 	public event System.Action<tk2dUIItem, tk2dSpriteCollectionData, bool> onButtonPressed;
-
-	private List<tk2dUIItem> selectedItems = new List<tk2dUIItem>();
 
 	void Awake()
 	{
@@ -18,16 +15,11 @@ public class Table : MonoBehaviour
 
 	private void OnItemClicked(tk2dUIItem item)
 	{
-		if (!selectedItems.Remove(item))
-		{
-			selectedItems.Add(item);
-		}
-
 		tk2dSprite sprite = item.GetComponentInChildren<tk2dSprite>();
 
 		if (onButtonPressed != null)
 		{
-			onButtonPressed(item, sprite != null ? sprite.Collection : null, selectedItems.Contains(item));
+			onButtonPressed(item, sprite != null ? sprite.Collection : null, true);
 		}
 	}
 }

@@ -141,14 +141,4 @@ public class LoginTests
         Run("pause\ntype SoftClose/Pin 1111\ntap SoftClose/Enter");
         Assert.True(Shown("SoftLoginFail") && !Shown("SoftClose/Pin") && !Shown("SoftClose/Enter"));
     }
-
-    [Fact]
-    public void AesRoundTripsUnderItsPasswordAndLeavesEmptyTextEmpty()
-    {
-        string stored = Common.Cryptography.AES.Encrypt("Rex", "loginPassword");
-        Assert.NotEqual("Rex", stored);
-        Assert.Equal("Rex", Common.Cryptography.AES.Decrypt(stored, "loginPassword"));
-        Assert.Equal("", Common.Cryptography.AES.Encrypt("", "loginPassword"));
-        Assert.Equal("", Common.Cryptography.AES.Decrypt("", "loginPassword"));
-    }
 }

@@ -103,7 +103,7 @@ namespace Example.Scenes
             return offer;
         }
 
-        // Boxes "Box1".."Box3" for the earlier answers, and "Smiley1".. for their smileys.
+        // Boxes "Box1".."Box3" for the earlier answers, each scrolling its content (reaching 1 down), and "Smiley1".. for their smileys.
         public static T Summary<T>(string name, string title = null) where T : SummaryScreen
         {
             var screen = Root<T>(name, out _, title: title);
@@ -114,7 +114,9 @@ namespace Example.Scenes
             for (int i = 0; i < 3; i++)
             {
                 boxes[i] = Field(root, "Box" + (i + 1));
-                areas[i] = boxes[i].gameObject.AddComponent<tk2dUIScrollableArea>();
+                var content = Go("Content", boxes[i].gameObject);
+                Go("End", content).transform.localPosition = new Vector3(0, -1, 0);
+                areas[i] = Add<tk2dUIScrollableArea>(boxes[i].gameObject, "contentContainer", content);
                 smileys[i] = Sprite(root, "Smiley" + (i + 1), false);
             }
             return Set(screen, "textInputs", boxes, "scrollableAreas", areas, "smileySprites", smileys, "smileySpriteCollectionData",

@@ -35,11 +35,6 @@ namespace UnityEngine
             return Queue(levelName, false, new AsyncOperation());
         }
 
-        public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
-        {
-            return Queue(levelName, true, new AsyncOperation());
-        }
-
         public static void Quit()
         {
             Host.QuitCalled = true;
@@ -49,7 +44,6 @@ namespace UnityEngine
 
     public sealed class Time
     {
-        public static float time { get { return (float)Engine.time; } }
         public static float deltaTime { get { return Engine.deltaTime; } }
         public static float timeScale = 1;
     }

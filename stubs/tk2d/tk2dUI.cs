@@ -84,47 +84,9 @@ public class tk2dUITextInput : MonoBehaviour
 	}
 }
 
-public class tk2dUITextInputCustom : MonoBehaviour
+// The kit's custom text input; it types as the plain one does.
+public class tk2dUITextInputCustom : tk2dUITextInput
 {
-	public GameObject sendMessageTarget;
-	public string SendMessageOnTextChangeMethodName = "";
-	public tk2dTextMesh inputLabel;
-	public event System.Action<tk2dUITextInputCustom> OnTextChange;
-	[SerializeField] private string text = "";
-
-	public string Text
-	{
-		get { return text; }
-		set
-		{
-			text = value;
-			if (inputLabel != null)
-			{
-				inputLabel.text = value;
-				inputLabel.Commit();
-			}
-		}
-	}
-
-	// The text replaced key by key.
-	public bool Type(string typed)
-	{
-		if (!enabled || !gameObject.activeInHierarchy)
-			return false;
-		if (text != "")
-			Change("");
-		for (int i = 0; i < typed.Length; i++)
-			Change(text + typed[i]);
-		return true;
-	}
-
-	void Change(string newText)
-	{
-		Text = newText;
-		if (OnTextChange != null)
-			OnTextChange(this);
-		tk2dUIItem.Send(sendMessageTarget, SendMessageOnTextChangeMethodName, this);
-	}
 }
 
 public class tk2dUIScrollbar : MonoBehaviour
@@ -180,22 +142,14 @@ public class tk2dUIDropDownMenu : MonoBehaviour
 {
 	public tk2dTextMesh selectedTextMesh;
 	public List<string> startingItemList = new List<string>();
-	public event System.Action OnSelectedItemChange;
-	[SerializeField] private int index = -1;
-
-	public int Index { get { return index; } }
-
 	// A tap on the menu and then on the item showing that text.
 	public bool Choose(string item)
 	{
 		int chosen = startingItemList.IndexOf(item);
 		if (chosen < 0 || !enabled || !gameObject.activeInHierarchy)
 			return false;
-		index = chosen;
 		selectedTextMesh.text = item;
 		selectedTextMesh.Commit();
-		if (OnSelectedItemChange != null)
-			OnSelectedItemChange();
 		return true;
 	}
 }

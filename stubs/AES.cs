@@ -1,4 +1,5 @@
 /*
+ * Stand-in for the outside cryptography helper Common.Cryptography.AES that the login and saved answers use.
  * AES-256 (CBC) of text under a password. The key comes from the password and salt through PBKDF2;
  * the random IV leads the cipher text, and the result is base64. Empty text stays empty.
  */
