@@ -97,9 +97,13 @@ public class ThoughtTests
         Assert.True(Shown("Evidence") && !Shown("StillTrueResponse"));
         Run("tap StillTrue\ntap Therapist");
         Assert.True(Shown("TherapistResponse") && !Shown("SplatAHiveActivity"));
+        Assert.Contains("\"CoreBeliefChosenName\":\"I am a failure\",\"CoreBeliefChosenDate\":\"", PlayerPrefsManager.GetCurrentData());
         Run("tap BackToActivities\nwait 0.5");
         Assert.True(Shown("ActivitiesMenu") && !Shown("SplatAHiveActivity") && !Shown("SplatAHiveDone") && !Shown("TherapistResponse"));
         Assert.True(PlayerPrefs.GetInt("ACHIEVEMENT_EVIDENCE_AGAINST") == 1 && !PlayerPrefsManager.HasRecentEntryKey(Activity.SPLAT_A_HIVE));
-        Assert.Contains("\"CoreBeliefChosenName\":\"I am a failure\",\"CoreBeliefChosenDate\":\"", PlayerPrefsManager.GetCurrentData());
+        // A finished run saves the belief with its chosen date: not listed again as a new choice.
+        Run("tap SplatAHive\nwait 1\ntap Start\nwait 1\ntap CoreBelief(Clone)\nwait 0.5\ntype Input1 a\ntap Next\nwait 0.5\ntype Input1 b\ntap Next\nwait 0.5\ntap Splat\nwait 1");
+        Run("load SplatAHive\nwait 1\ntap Start\nwait 1");
+        Assert.True(PlayerPrefsManager.HasRecentEntryKey(Activity.SPLAT_A_HIVE) && Run("show").Split("CoreBelief(Clone)").Length == 2);
     }
 }
