@@ -55,7 +55,7 @@ namespace Example
                 case "load": Application.LoadLevelAdditive(tail); break;
                 case "show":
                     foreach (var go in Active())
-                        output.WriteLine(new string(' ', 2 * Depth(go)) + go.name + Texts(go));
+                        output.WriteLine(new string(' ', 2 * Depth(go)) + go.name + Texts(go) + Place(go.transform));
                     break;
                 case "prefs":
                     foreach (DictionaryEntry e in Prefs())
@@ -132,6 +132,13 @@ namespace Example
             var custom = go.GetComponent<tk2dUITextInputCustom>();
             return (mesh != null ? " \"" + mesh.text + "\"" : "") + (input != null ? " \"" + input.Text + "\"" : "")
                 + (custom != null ? " \"" + custom.Text + "\"" : "");
+        }
+
+        // Where the object is moved to and turned to in its parent, when it is.
+        static string Place(Transform t)
+        {
+            return (t.localPosition != Vector3.zero ? " at " + t.localPosition : "")
+                + (t.localEulerAngles.z != 0 ? " turned " + t.localEulerAngles.z.ToString("F0") : "");
         }
 
         // PlayerPrefs has no listing call: read the stand-in's store, sorted by key.

@@ -158,7 +158,7 @@ public class BreathingExercise : MonoBehaviour
 		}
 
 		timesLooped++;
-		if (timesLooped > timesToLoop) 
+		if (timesLooped >= timesToLoop) 
 		{
 			timesLooped = 0;
 			LoadEndScreen();

@@ -49,18 +49,14 @@ public class NotePad : MonoBehaviour {
             foreach (FileInfo file in info)
             {
                 // On a name match, a counter kept in PlayerPrefs is raised and appended to the
-                // name, so a stored count of 0 gives the suffix "_1".
+                // name, so a stored count of 0 gives the suffix "_1". The count is kept from save
+                // to save, so each clash gets a new suffix.
                 if (file.Name == noteName)
                 {
                     noteCount = PlayerPrefs.GetInt("noteCount");
                     noteCount++;
                     PlayerPrefs.SetInt("noteCount", noteCount);
                     noteName = (DateTime.Now.ToString("hh-mm tt dd-MM-yyyy")) + "_" + noteCount.ToString();
-                }
-                else
-                {
-                    noteCount = 0;
-                    PlayerPrefs.SetInt("noteCount", noteCount);
                 }
             }
         }

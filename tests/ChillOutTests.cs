@@ -57,6 +57,8 @@ public class ChillOutTests
         Assert.True(Shown("EndNotes/Note") && !Shown("Options"));
         Run("tap Save\nwait 0.1\ntap Start\nwait 0.1");
         Assert.True(Shown("Breathing/BreathingScreen/LengthMenu") && !Shown("Options") && !Shown("EndNotes"));
+        Open("Relaxation");
+        Assert.True(Has("TitleBar \"Relaxation\""));
     }
 
     [Fact]
@@ -68,9 +70,9 @@ public class ChillOutTests
         string log = "\n" + Run("tap PaceMenu/Start\nwait 1");
         float scale = GameObject.Find("Circle").transform.localScale.x;
         Assert.True(log.Contains("\n8\n") && Shown("Exercise/Timer") && !Shown("PaceMenu") && scale > 0.4f && scale < 0.6f);
-        Run("wait 69");
+        Run("wait 62");
         Assert.True(Shown("Exercise") && !Shown("EndNotes"));
-        Run("wait 5");
+        Run("wait 3");
         AudioSource fx = GameObject.Find("AudioManager").audio;
         Assert.True(Shown("EndNotes") && !Shown("Breathing") && fx.clip.name == Example.Scenes.Hub.FinishSound);
         Run("tap Save\nwait 0.1");
@@ -203,15 +205,16 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void NoteNameClashGetsSuffix()
+    public void J23_NoteNameClashesGetSuffixes()
     {
         if (DateTime.Now.Second > 50)
             System.Threading.Thread.Sleep((61 - DateTime.Now.Second) * 1000);
         Open("Relaxation");
-        Run("tap WriteNote\nwait 0.1\ntype Note one\ntap Save\nwait 0.1\ntap WriteNote\nwait 0.1\ntype Note two\ntap Save\nwait 0.1");
+        for (int i = 0; i < 6; i++)
+            Run("tap WriteNote\nwait 0.1\ntype Note note" + i + "\ntap Save\nwait 0.1");
         string name = DateTime.Now.ToString("hh-mm tt dd-MM-yyyy");
-        Assert.Equal("one", ES2.Load<string>("Relaxation/" + name));
-        Assert.Equal("two", ES2.Load<string>("Relaxation/" + name + "_1"));
-        Assert.Equal(1, PlayerPrefs.GetInt("noteCount"));
+        Assert.Equal("note0", ES2.Load<string>("Relaxation/" + name));
+        for (int i = 1; i < 6; i++)
+            Assert.Equal("note" + i, ES2.Load<string>("Relaxation/" + name + "_" + i));
     }
 }

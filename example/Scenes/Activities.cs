@@ -32,6 +32,7 @@ namespace Example.Scenes
             Add<ScreenComponent>(home, "screenTitle", "Thinking Straight");
             Text(home, "Text", "Catch a thought and look at it again");
             var end = Go("End", home, false);
+            Add<TFBMonkeyOverlay>(home, "tfbMonkeyOverlay", Sprite(home, "MonkeyOverlay", false).gameObject);
             Text(end, "Text", "Well done! Your answers are saved.");
 
             // The example pages cover the activity screen, so their manager stays outside it.

@@ -87,13 +87,13 @@ namespace Example.Scenes
                 "settingsScreen", Go("SettingsScreen", root, false), "aboutScreen", Go("AboutScreen", root, false));
         }
 
-        // Start and WriteNote load through the hub's main menu; NoteManager lists the activity's notes as buttons.
+        // Start and WriteNote load through the hub's main menu; ChillOutOptions points Start and the title at the chosen
+        // activity; NoteManager lists the activity's notes as buttons.
         static void Options()
         {
-            string activity = GameManager.instance.activity;
-            var root = Root("Options", activity);
+            var root = Root("Options", "Options");
             var menu = Object.FindObjectOfType<MainMenu>();
-            Add<SceneToLoad>(Button(root, "Start", menu, "OnSceneButtonPressedUseLoader").gameObject, "sceneToLoad", activity);
+            Add<ChillOutOptions>(root, "startButton", Add<SceneToLoad>(Button(root, "Start", menu, "OnSceneButtonPressedUseLoader").gameObject));
             Add<SceneToLoad>(Button(root, "WriteNote", menu, "OnSceneButtonPressedUseLoader").gameObject, "sceneToLoad", "EndNotes");
             var note = Host.AsPrefab(Go("Note"));
             Text(note, "Name");
@@ -157,6 +157,7 @@ namespace Example.Scenes
             var items = new[] { "Thoughts", "Feelings", "Sounds" }.Select(name =>
             {
                 var item = Button(activity, name, wandering, "OnSelectedItem");
+                Add<FloatEffect>(item.gameObject, "MaxDistance", 10f, "MinDistance", 10f, "speed", 5f);
                 Add<ThoughtBubbleFade>(item.gameObject, "alphaFade", 1f, "bubble", Sprite(item.gameObject, "Bubble"),
                     "sprite", Sprite(item.gameObject, "Icon"), "bubbleText", Text(item.gameObject, "Label", name), "button", item);
                 wandering.buttonContainer.Add(new ButtonContainer { tk2dItem = item, displayOutput = Text(results, name + "Count", "0") });
@@ -187,6 +188,7 @@ namespace Example.Scenes
             var relax = root.AddComponent<Relaxation>();
             var main = Go("MainScreen", root);
             Text(main, "Text", "Listen and relax.");
+            Sprite(main, "Spiral").gameObject.AddComponent<SprialRotator>();
             Set(relax, "clipToPlay", Clip("Relaxation", 20), "mainScreen", main,
                 "finishButton", Button(root, "Finish", relax, "OnFinishPress", false).gameObject, "endScreen", End(root, relax, "OnEndMessageClose"));
         }

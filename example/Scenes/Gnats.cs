@@ -90,6 +90,8 @@ namespace Example.Scenes
             var helpController = Add<OverlayController>(root, "overlay", help.AddComponent<tk2dUIItem>());
             helpController.enabled = false;
             var done = Go("SpottingDone", root, false);
+            Add<TrappingMonkeyOverlay>(root, "trappingMonkeyOverlay1", Sprite(root, "MonkeyOverlay1", false).gameObject,
+                "trappingMonkeyOverlay2", Sprite(root, "MonkeyOverlay2", false).gameObject);
             Text(done, "Text", "Well done, you spotted your gnats");
 
             var menu = Hub.Screen(null, "TrapMenu", "Trap a Gnat");

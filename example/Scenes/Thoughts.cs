@@ -26,6 +26,8 @@ namespace Example.Scenes
                     "TextEntryScreen", "Evidence Against", "SplatThatHiveEvidenceScreen", "Splat That Hive").Tasks;
                 tasks[1].completedId = TaskID.EVIDENCE_FOR;
                 tasks[2].completedId = TaskID.EVIDENCE_AGAINST;
+                var root = tasks[0].transform.parent.parent.gameObject;
+                Add<SplatMonkeyOverlay>(root, "splatMonkeyOverlay", Sprite(root, "MonkeyOverlay", false).gameObject);
             });
         }
 

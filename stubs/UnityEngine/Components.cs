@@ -156,6 +156,12 @@ namespace UnityEngine
         {
             angles += new Vector3(xAngle, yAngle, zAngle);
         }
+
+        // Each angle from 0 to 360, as Unity gives them.
+        public Vector3 localEulerAngles
+        {
+            get { return new Vector3((angles.x % 360 + 360) % 360, (angles.y % 360 + 360) % 360, (angles.z % 360 + 360) % 360); }
+        }
     }
 
     public class Collider : Component
