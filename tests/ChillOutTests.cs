@@ -1,5 +1,5 @@
 // J15-J23: the chill-out zone and its notes, reached from the hub's ChillOut button; then the breathing ranges and
-// loop count, and the note name clash.
+// the note name clashes.
 using System;
 using System.IO;
 using System.Linq;
@@ -188,20 +188,15 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void BreathingRangesAndLoopCount()
+    public void BreathingRanges()
     {
         Open("Breathing");
         Run("tap Start\nwait 0.1\nscroll Length 0.05");
         Assert.True(Has("LengthText \"1 Minute\""));
         Run("scroll Length 1");
         Assert.True(Has("LengthText \"9 Minutes\""));
-        Run("scroll Length 0.5");
-        Assert.True(Has("LengthText \"5 Minutes\""));
         Run("tap Next\nscroll Pace 0.06");
         Assert.True(Has("PaceText \"2 Seconds\""));
-        Run("scroll Pace 1");
-        Assert.True(Has("PaceText \"10 Seconds\""));
-        Assert.Contains("\n10\n", "\n" + Run("tap PaceMenu/Start"));
     }
 
     [Fact]

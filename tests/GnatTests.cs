@@ -1,6 +1,7 @@
 // J24-J26: the gallery, the gnat trapping home page and its lockable buttons, run by typed commands from the hub;
 // then the gnat progress gates of the gallery and of the lockable buttons.
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Harness;
@@ -53,6 +54,11 @@ public class GnatTests
         Assert.True(Shown("SpottingDone") && Shown("TrapHelp") && Shown("GnatTrappingScreen/Home") && !Shown("SpotAGnat5"));
         Run("tap TrapHelp\ntap TrapAGnat\nwait 2");
         Assert.True(!Shown("TrapHelp") && !Shown("TrapMenu") && Alpha("TrapAGnat/Label") == 0.5f);
+
+        // The 5-gnat run done again later only raises the progress, never lowers it.
+        Open("GnatTrapping", Progress.TRAP_A_GNAT_COMPLETED_5_GNATS);
+        Run("tap SpotAGnat\nwait 1" + string.Concat(Enumerable.Repeat("\ntap Next\nwait 0.5", 5)));
+        Assert.True(Shown("SpottingDone") && PlayerPrefsManager.GetGnatTrappingCurrentProgress() == Progress.TRAP_A_GNAT_COMPLETED_5_GNATS);
 
         Open("GnatTrapping", Progress.TRAP_A_GNAT_COMPLETED_5_GNATS, 2);
         PlayerPrefsManager.CreateSave(PlayerPrefKeys.ACTIVITY_ENUM.TRAP_A_GNAT);
