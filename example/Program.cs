@@ -16,6 +16,7 @@ namespace Example
             while ((line = Console.ReadLine()) != null && Commands.Execute(line, Console.Out))
             {
             }
+            Host.Quit();
         }
     }
 }

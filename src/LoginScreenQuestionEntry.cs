@@ -82,6 +82,7 @@ public class LoginScreenQuestionEntry : MonoBehaviour
             if (questionAnswerAttempts >= maximumAttempts)
             {
                 this.gameObject.SetActive(false);
+                PlayerPrefs.DeleteKey("AccessCode");
                 newAccessCodeRequiredScreen.SetActive(true);
                 PlayerPrefs.SetInt("AccessCodeVerified", 0);
                 PlayerPrefs.DeleteKey("pinText");

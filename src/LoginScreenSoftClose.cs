@@ -76,7 +76,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 
 	IEnumerator validateCodeAgainstServer( string accessCode, bool continueIfNoConnection )
 	{
-		string key = "HMAC_KEY_PLACEHOLDER";
+		string key = "YOUR_HMAC_KEY";
 
 		string hashStringPlainText = accessCode + interventionTypeShortName;
 
@@ -88,7 +88,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 		var hashmessage = hmacsha256.ComputeHash( messageBytes );
 		string hashMessageString = byteToString( hashmessage );
 
-		string webURL = "https://api.wellbeing-app.example/api/do_validate_code/?code=" + accessCode + "&intervention_type=" + interventionTypeShortName + "&key=" + hashMessageString;
+		string webURL = "https://api.access-codes.example/api/do_validate_code/?code=" + accessCode + "&intervention_type=" + interventionTypeShortName + "&key=" + hashMessageString;
 		WWW webRequest = new WWW( webURL );
 
 		yield return webRequest;

@@ -67,6 +67,19 @@ public static class Harness
         });
     }
 
+    // Quits as the example does at the end of its input, then starts again on the same data folder; the output.
+    public static string Restart(string scene)
+    {
+        return Capture(() =>
+        {
+            Host.Quit();
+            Host.Start(data);
+            Application.LoadLevel(scene);
+            Host.RunFrame();
+            Host.RunFrame();
+        });
+    }
+
     // Runs commands, one a line; the output with the app's log lines.
     public static string Run(string commands)
     {

@@ -94,7 +94,7 @@ public class LoginTests
         Start("Login", Verified("pinAttempts", 4));
         Run("type Pin 1111\ntap Enter\ntap Enter");
         Assert.True(Shown("PinEntry/OutOfAttempts") && !Shown("PinEntry/Enter") && PlayerPrefs.GetInt("pinAttempts") == 6);
-        Start("Login", Verified("pinAttempts", 6));
+        Restart("Login");
         Assert.True(Shown("LoginFail") && !Shown("PinEntry"));
         Start("Login", Verified());
         Run("tap Forgot");
@@ -114,8 +114,10 @@ public class LoginTests
         Run("tap OK\ntype Answer1 Rex\ntap OK");
         Assert.True(Shown("QuestionEntry/Wrong") && PlayerPrefs.GetInt("questionAttempts") == 1);
         Run("tap OK\ntap OK");
-        Assert.True(!Shown("QuestionEntry") && PlayerPrefs.GetInt("AccessCodeVerified") == 0);
-        Assert.False(PlayerPrefs.HasKey("pinText") || PlayerPrefs.HasKey("question") || PlayerPrefs.HasKey("answer2"));
+        Assert.True(!Shown("QuestionEntry") && Shown("AccessCode") && !Shown("PinCreation") && PlayerPrefs.GetInt("AccessCodeVerified") == 0);
+        Restart("Login");
+        Assert.True(Shown("AccessCode") && !Shown("PinCreation"));
+        Assert.False(PlayerPrefs.HasKey("AccessCode") || PlayerPrefs.HasKey("pinText") || PlayerPrefs.HasKey("question") || PlayerPrefs.HasKey("answer2"));
     }
 
     [Fact]
@@ -132,10 +134,13 @@ public class LoginTests
     [Fact]
     public void J9_SoftClose()
     {
+        Start("Login", Verified(), server: Refusing);
+        string key = Run("type Pin 1234\ntap Enter\nwait 1").Split("key=")[1].Split(' ')[0];
         Start("Background", Verified(), server: Refusing);
         Run("pause\nresume\ntype SoftClose/Pin 1111\ntap SoftClose/Enter");
         Assert.True(Shown("SoftClose/Retry") && PlayerPrefs.GetInt("pinAttempts") == 1);
-        Assert.Contains("Unsuccessful Validation", Run("type SoftClose/Pin 1234\ntap SoftClose/Enter\nwait 1"));
+        string log = Run("type SoftClose/Pin 1234\ntap SoftClose/Enter\nwait 1");
+        Assert.True(log.Contains("Unsuccessful Validation") && log.Contains("key=" + key));
         Assert.True(Shown("SoftClose"));
         Start("Background", Verified("pinAttempts", 5));
         Run("pause\ntype SoftClose/Pin 1111\ntap SoftClose/Enter");

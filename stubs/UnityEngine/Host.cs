@@ -107,6 +107,15 @@ namespace UnityEngine
                     Engine.Call(mb, "OnApplicationPause", paused);
         }
 
+        // The app quits, as the engine quits it: OnApplicationQuit to the behaviours, then PlayerPrefs written.
+        public static void Quit()
+        {
+            foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
+                if (!mb.destroyed && mb.go.activeInHierarchy && !mb.go.IsAsset)
+                    Engine.Call(mb, "OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
         public static bool QuitCalled { get; internal set; }
 
         public static List<GameObject> Roots()
@@ -176,23 +185,32 @@ namespace UnityEngine
             MethodInfo m = Find(mb.GetType(), name, arg?.GetType());
             if (m == null)
                 return false;
-            try
+            Guard(() =>
             {
                 object r = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
                 if (result != null)
                     result(r);
                 else if (r is IEnumerator e)
                     StartCoroutine(mb, e, null);
+            });
+            return true;
+        }
+
+        // A script's exception is logged and the app goes on.
+        internal static void Guard(Action action)
+        {
+            try
+            {
+                action();
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 Debug.LogException(e);
             }
-            return true;
         }
 
         internal static void Sync(GameObject go, bool tree = true)

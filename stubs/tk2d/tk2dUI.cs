@@ -16,11 +16,14 @@ public class tk2dUIItem : MonoBehaviour
 		Collider hitArea = GetComponent<Collider>();
 		if (!enabled || !gameObject.activeInHierarchy || (hitArea != null && !hitArea.enabled))
 			return false;
-		if (OnClick != null)
-			OnClick();
-		if (OnClickUIItem != null)
-			OnClickUIItem(this);
-		Send(sendMessageTarget, SendMessageOnClickMethodName, this);
+		Engine.Guard(() =>
+		{
+			if (OnClick != null)
+				OnClick();
+			if (OnClickUIItem != null)
+				OnClickUIItem(this);
+			Send(sendMessageTarget, SendMessageOnClickMethodName, this);
+		});
 		return true;
 	}
 
