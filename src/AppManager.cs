@@ -1,7 +1,7 @@
 /*
  * Keeps the stack of open screens and the scene's title bar and loading screen. A new screen on top
  * hides the one below and the loading screen; removing it shows that one again with its title. Each scene that uses it
- * holds one AppManager, which starts an empty stack.
+ * holds one AppManager, which starts an empty stack. The global back button shows while there is a screen to go back to.
  */
 using UnityEngine;
 using System.Collections;
@@ -23,6 +23,17 @@ public class AppManager : MonoBehaviour
 	{
 		instance = this;
 		screenBank.Clear();
+		ShowBackButtonWhileAScreenIsBelow();
+	}
+
+	// HideButton flips the button, so it is called only when the button's state differs
+	static void ShowBackButtonWhileAScreenIsBelow()
+	{
+		BackButton button = BackButton.globalButton;
+		if (button != null && button.collider.enabled != screenBank.Count > 1)
+		{
+			button.HideButton();
+		}
 	}
 
 	public static void SetNewActiveScreen(ScreenComponent screen)
@@ -35,6 +46,7 @@ public class AppManager : MonoBehaviour
 				screenBank[screenBank.Count - 1].gameObject.SetActive(false);
 			}
 			screenBank.Add(screen);
+			ShowBackButtonWhileAScreenIsBelow();
 		}
 		SetScreenTitle(screen.screenTitle);
 		HideLoadingScreen();
@@ -64,6 +76,7 @@ public class AppManager : MonoBehaviour
 			SetScreenTitle(below.screenTitle);
 			below.gameObject.SetActive(true);
 		}
+		ShowBackButtonWhileAScreenIsBelow();
 	}
 
 	public static void ClearScreenBank()

@@ -14,9 +14,14 @@ public class GnatTrappingActivityMenuLockableButton : ActivityMenuLockableButton
         PlayerPrefs.Save();
     }
 
+    // The name may change in this frame's Update, so the checks stop a frame after the progression settles
     void CheckIfUnlocked()
     {
-
+        int progress = Singleton<SessionProgressionManager>.Instance.GetProgression();
+        isCompletelyUnlocked = progress == previousProgress && progress >= otherSessionToCheck;
+        previousProgress = progress;
+        if (progress >= minimumSessionNumberRequired)
+            starUnlock.SetActive(CheckNewStatus());
     }
 
     void Update()

@@ -15,7 +15,8 @@ public class GnatTrappingLockableButton : LockableButton
             name += "10Gnats";
         }
 
-        if (PlayerPrefsManager.GetGnatTrappingCurrentProgress() >= minimumProgressRequiredToUseButton)
+        item.enabled = PlayerPrefsManager.GetGnatTrappingCurrentProgress() >= minimumProgressRequiredToUseButton;
+        if (item.enabled)
             ShowButton();
         else
             LockButton();

@@ -18,7 +18,8 @@ public class GnatTrappingSubMenuLockableButton : LockableButton
             name += "10Gnats";
         }
 
-        if (PlayerPrefsManager.GetGnatTrappingCurrentProgress() >= minimumProgressRequiredToUseButton)
+        item.enabled = PlayerPrefsManager.GetGnatTrappingCurrentProgress() >= minimumProgressRequiredToUseButton;
+        if (item.enabled)
             ShowButton();
         else
             LockButton();

@@ -1,6 +1,7 @@
 /*
  * A menu button that is open or locked. ShowButton gives the open look, with the new star while
- * CheckNewStatus() holds; LockButton dims the button and hides the star. Taps reach it either way.
+ * CheckNewStatus() holds and the button's key (saved once it is opened) is not saved; LockButton dims the button
+ * and hides the star. Taps reach it either way.
  */
 using UnityEngine;
 
@@ -25,7 +26,7 @@ public abstract class LockableButton : MonoBehaviour
 	public void ShowButton()
 	{
 		SetAlpha(1.0f);
-		starUnlock.SetActive(CheckNewStatus());
+		starUnlock.SetActive(CheckNewStatus() && !PlayerPrefs.HasKey(name));
 	}
 
 	public void LockButton()

@@ -41,7 +41,11 @@ public class ChillOutTests
 
         Start("Background");
         Run("tap ChillOut\nwait 0.1\ntap Settings");
-        Assert.True(Shown("ChillOut/SettingsScreen") && !BackButton.globalButton.collider.enabled);
+        Assert.True(Shown("SettingsScreen/FX") && !Shown("ChillOut/Page1"));
+        Run("tap BackButton\ntap About\ntap BackButton");
+        Assert.True(Shown("ChillOut/Page1") && !Shown("AboutScreen") && !Shown("SettingsScreen"));
+        Run("tap BackButton");
+        Assert.True(Shown("MainMenu/Home") && !Shown("ChillOut/Page1"));
     }
 
     [Fact]
@@ -74,9 +78,11 @@ public class ChillOutTests
         AudioSource fx = GameObject.Find("AudioManager").audio;
         Assert.True(Shown("EndNotes") && !Shown("Breathing") && fx.clip.name == Example.Scenes.Hub.FinishSound);
         Run("tap Save\nwait 0.1");
-        Assert.True(Shown("Breathing/EndScreen") && !Shown("BreathingScreen") && !BackButton.globalButton.collider.enabled);
+        Assert.True(Shown("Breathing/EndScreen") && !Shown("BreathingScreen"));
         Run("tap Close\nwait 0.1");
         Assert.True(Shown("Options") && !Shown("Breathing"));
+        Run("tap BackButton\nwait 0.1\ntap BackButton");
+        Assert.True(Shown("MainMenu/Home") && !Shown("ChillOut/Page1"));
     }
 
     [Fact]

@@ -65,13 +65,17 @@ public class GnatTests
     }
 
     [Fact]
-    public void J26_LockableButtonsClearTheirNewStarAndRenameFromSessionTwo()
+    public void J26_LockableButtonsLockClearTheirNewStarAndRenameFromSessionTwo()
     {
+        Open("GnatTrapping", Progress.NO_PROGRESS);
+        Run("tap PreviousEntries");
+        Assert.True(Shown("GnatTrappingScreen") && !Shown("EntriesScreen"));
+
         Open("GnatTrapping", Progress.TRAP_A_GNAT_COMPLETED_5_GNATS);
         Run("tap TrapAGnat");
         Assert.True(Shown("Trap/Star"));
-        Run("tap Trap");
-        Assert.True(PlayerPrefs.HasKey("Trap") && !Shown("Trap/Star"));
+        Run("tap Trap\ntap BackButton\ntap TrapAGnat");
+        Assert.True(PlayerPrefs.HasKey("Trap") && Shown("TrapMenu") && !Shown("Trap/Star"));
 
         Open("GnatTrapping", Progress.SPOT_A_GNAT_COMPLETED_10_GNATS, 2);
         Assert.True(Shown("SpotAGnat10Gnats/Star") && !Shown("SpotAGnat"));

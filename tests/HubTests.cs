@@ -41,16 +41,20 @@ public class HubTests
     }
 
     [Fact]
-    public void J11_BackSavesHidesItselfAndShowsTheScreenBelow()
+    public void J11_BackSavesHidesItselfAtHomeAndShowsTheScreenBelow()
     {
         Hub(1);
-        Run("tap Sessions\nwait 0.2");
-        Assert.True(!Shown("MainMenu/Home") && Text("TitleBar") == "Sessions");
+        Run("tap Sessions\nwait 0.2\ntap Session1\nwait 0.2");
+        Assert.True(!Shown("MainMenu/Home") && Text("TitleBar") == "Session");
         PlayerPrefs.SetInt("unsaved", 7);
         Run("tap BackButton");
+        Assert.True(Shown("SessionsScreen") && !Shown("SessionPage") && Text("TitleBar") == "Sessions");
+        Run("tap BackButton\ntap BackButton");
         Assert.True(Shown("MainMenu/Home") && !Shown("SessionsScreen") && Text("TitleBar") == "Home");
         var back = Get("BackButton");
         Assert.True(!back.collider.enabled && !Get("BackButton/Image").renderer.enabled);
+        Run("tap Activities\nwait 0.2\ntap BackButton");
+        Assert.True(Shown("MainMenu/Home") && !Shown("ActivitiesMenu") && !back.collider.enabled);
         Assert.Contains("\"unsaved\": 7", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
     }
 
@@ -94,6 +98,9 @@ public class HubTests
         Assert.True(!Shown("NewGnats") && !Shown("LockedPrompt") && Shown("GnatTrappingActivityButton10/Star"));
         Run("tap GnatTrappingActivityButton10\nwait 0.5");
         Assert.True(Shown("GnatTrappingScreen") && !Shown("GnatTrappingActivityButton10/Star") && PlayerPrefs.HasKey("GnatTrappingActivityButton10"));
+        Start("Background", new object[] { "SESSIONPROGRESSION", 2, "GnatTrappingActivityButton10", "" });
+        Run("tap Activities\nwait 0.2");
+        Assert.True(Shown("GnatTrappingActivityButton10") && !Shown("GnatTrappingActivityButton10/Star"));
     }
 
     [Fact]

@@ -81,10 +81,13 @@ namespace Example.Scenes
             }
             Button(root, "Settings", manager, "SettingsButtonPressed");
             Button(root, "About", manager, "AboutButtonPressed");
+            // Settings and about are kept screens on the stack, as in the hub, so back closes them.
+            var about = Hub.Screen(null, "AboutScreen", "About");
+            Text(about, "Text", "About the chill-out zone");
             Set(manager, "beachDudeIntro", Add<OverlayController>(intro, "overlay", overlay.AddComponent<tk2dUIItem>()),
                 "page1", pages[0], "page2", pages[1], "PageNumber", Text(root, "PageNumber", "1/2"),
                 "leftArrow", Arrow(root, "LeftArrow", manager, false), "rightArrow", Arrow(root, "RightArrow", manager, true),
-                "settingsScreen", Go("SettingsScreen", root, false), "aboutScreen", Go("AboutScreen", root, false));
+                "settingsScreen", Menus.SettingsScreen(Hub.Screen(null, "SettingsScreen", "Settings")), "aboutScreen", about);
         }
 
         // Start and WriteNote load through the hub's main menu; NoteManager lists the activity's notes as buttons.

@@ -83,8 +83,8 @@ namespace Example.Scenes
             Button(prompt, "Close", menu, "OnCloseWindow");
             for (int i = 0; i < Activities.GetLength(0); i++)
                 Lockable<ActivityMenuLockableButton>(root, (string)Activities[i, 0], (string)Activities[i, 1], (int)Activities[i, 2], menu, prompt, promptText);
-            Lockable<GnatTrappingActivityMenuLockableButton>(root, "GnatTrappingActivityButton", "GnatTrapping", 1, menu, prompt, promptText)
-                .gameObject.AddComponent<GnatTrappingActivityMenuNameChanger>();
+            Set(Lockable<GnatTrappingActivityMenuLockableButton>(root, "GnatTrappingActivityButton", "GnatTrapping", 1, menu, prompt, promptText),
+                "otherSessionToCheck", 2).gameObject.AddComponent<GnatTrappingActivityMenuNameChanger>();
             var overlay = Go("NewGnats", root, false);
             Text(overlay, "Text", "New gnats to spot! Look in Gnat Trapping.");
             Click(overlay, menu, "CloseOverlay");
