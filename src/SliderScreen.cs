@@ -158,6 +158,7 @@ public class SliderScreen : UserInputScreenBase
 			{
 				scrollbarHeaders[i].text = fieldHeaders[i];
 				scrollbarHeaders[i].Commit();
+				scrollbars[i].gameObject.SetActive(true);
 			}
 			else
 			{

@@ -25,6 +25,10 @@ public class ThoughtManager : Singleton<ThoughtManager>
 
 	public void AddThought(string thought)
 	{
+		if (thought == string.Empty)
+		{
+			return;
+		}
 		List<string> thoughts = NegativeThoughts;
 		thoughts.Add(thought);
 		PlayerPrefsManager.SaveKey(NEGATIVE_THOUGHTS_KEY, Json.Serialize(thoughts));

@@ -113,8 +113,8 @@ public class ThoughtScrollerAndCoreBeliefSelectionScreen : UserInputScreenBase
 		if(coreBeliefsTable == null)
 		{
 			coreBeliefsTable = (Table) Instantiate(coreBeliefsTablePrefab);
+			coreBeliefsTable.onButtonPressed += OnTableButtonPressed;
 		}
-		coreBeliefsTable.onButtonPressed += OnTableButtonPressed;
 		coreBeliefsTable.transform.parent = coreBeliefTableScreen.transform;
 		coreBeliefTableScreen.SetActive(true);
 	}

@@ -17,6 +17,8 @@ public class UserInputScreenBase : MonoBehaviour
 
 	protected string title;
 	private System.Action previousCallback;
+	// The screen's one response, refilled on each Next, so the task set stores it once
+	private Dictionary<string, object> response = new Dictionary<string, object>();
 
 	protected void Start()
 	{
@@ -77,10 +79,10 @@ public class UserInputScreenBase : MonoBehaviour
 
 	protected virtual Dictionary<string, object> SaveInfoFromScreen()
 	{
-		Dictionary<string, object> dictionary = new Dictionary<string, object>();
-		dictionary.Add(DictionaryKeys.PAGE_TITLE, title);
-		dictionary.Add(DictionaryKeys.SCREEN_TYPE, name);
-		return dictionary;
+		response.Clear();
+		response.Add(DictionaryKeys.PAGE_TITLE, title);
+		response.Add(DictionaryKeys.SCREEN_TYPE, name);
+		return response;
 	}
 
 	protected void SendData(Dictionary<string, object> data)

@@ -45,7 +45,8 @@ public class ActivityTests
         Run("wait 1");
         Assert.True(!Shown("AppManager/Loading") && Shown("ThinkingStraightActivity/TextEntryScreenWithImages") && Shown("Background/SITUATION"));
         Assert.Equal("Describe The Situation", Text("TitleBar"));
-        Run(FirstSet + "\ntap Next\nwait 1\ntap Next\ntap Next\ntype Input1 One late day\ntap Next");
+        // A first answer, changed after Previous, is saved once as changed.
+        Run("type Input1 Missed the bus\ntap Next\ntap Previous\n" + FirstSet + "\ntap Next\nwait 1\ntap Next\ntap Next\ntype Input1 One late day\ntap Next");
         Assert.True(Shown("ThinkingStraight/End") && !Shown("ThinkingStraightActivity") && Shown("Background/NORMAL"));
         Assert.Equal(1, PlayerPrefs.GetInt("ACHIEVEMENT_THINKING_STRAIGHT_COMPLETE"));
         string entry = PlayerPrefsManager.LoadPreviousEntries(new[] { PlayerPrefKeys.ACTIVITY_ENUM.THINKING_STRAIGHT }).Single();
@@ -54,7 +55,7 @@ public class ActivityTests
         Assert.StartsWith("{\"Activity\":[{\"Negative\":[{\"PageTitle\":\"Describe The Situation\",\"ScreenType\":\"TextEntryScreenWithImages\",\"0\":\"Late for work\"}", saved);
         Assert.Contains("{\"Balanced\":[{\"PageTitle\":\"Sam\\u0027s Balanced Thought\",\"ScreenType\":\"TextEntryScreen\",\"0\":\"Being late once", saved);
         var thoughts = ThoughtManager.Instance.NegativeThoughts;
-        Assert.True(thoughts.Contains("I am useless") && thoughts.Contains("Everyone saw") && !thoughts.Contains("One late day"));
+        Assert.True(thoughts.Contains("I am useless") && thoughts.Contains("Everyone saw") && !thoughts.Contains("One late day") && !thoughts.Contains(""));
         Run("load ThinkingStraight\nwait 0.5");
         Assert.True(Shown("ThinkingStraightActivity/Start") && !Shown("Help"));
     }

@@ -31,7 +31,7 @@ public class ThoughtTests
     public void J29_SlidersRateTheThoughtsBeforeAndAfter()
     {
         Open("GnatSwatting");
-        Run("type Input1 I am useless\ntype Input3 Nobody likes me\ntap Next\nwait 0.5");
+        Run("type Input1 I am useless\ntap Next\nwait 0.5\ntap Previous\ntype Input3 Nobody likes me\ntap Next\nwait 0.5");
         Assert.True(Text("Slider1/Header") == "I am useless" && Text("Slider2/Header") == "Nobody likes me" && !Shown("Slider3"));
         Run("scroll Slider1 0.8\nscroll Slider2 0.25");
         Assert.True(Text("Slider1/Negative/Percent") == "80%" && Text("Slider2/Negative/Percent") == "25%");
@@ -48,9 +48,10 @@ public class ThoughtTests
     [Fact]
     public void J30_KeptThoughtsAreTogglesAndNextWaitsForOne()
     {
-        Open("HiveHunt", "I am useless", "Nobody likes me");
+        Open("HiveHunt", "I am useless", "", "Nobody likes me");
         string shown = Run("show");
-        Assert.True(shown.Contains("Thought(Clone) \"I am useless\"") && shown.Contains("Thought(Clone) \"Nobody likes me\""));
+        Assert.True(shown.Contains("Thought(Clone) \"I am useless\"") && shown.Contains("Thought(Clone) \"Nobody likes me\"")
+            && !shown.Contains("Thought(Clone) \"\""));
         Assert.False(Shown("ThoughtScrollerScreen/Next"));
         Run("toggle Thought(Clone)");
         Assert.True(Shown("ThoughtScrollerScreen/Next"));
@@ -69,7 +70,7 @@ public class ThoughtTests
             && !Shown("ThoughtScrollerAndCoreBeliefSelectionScreen/Next"));
         Run("tap ChooseBelief");
         Assert.True(Shown("CoreBeliefTable") && !Shown("HiveHuntActivity"));
-        Run("tap Unlovable");
+        Assert.DoesNotContain("Exception", Run("tap Useless\ntap ChooseBelief\ntap Unlovable"));
         Assert.True(!Shown("CoreBeliefTable") && Shown("ThoughtScrollerAndCoreBeliefSelectionScreen/Next"));
         Run("tap Next\nwait 0.5");
         Assert.True(Text("ChosenBelief") == "Unlovable" && Text("ThoughtsScrollerAndCoreBeliefPreviousEntryScreen/Content/Thought(Clone)") == "I am useless");
