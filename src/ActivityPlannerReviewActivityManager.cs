@@ -93,8 +93,6 @@ public class ActivityPlannerReviewActivityManager : ActivityManager
             }
         }
 
-        activeTaskSet.Tasks.Clear();
-
         base.OnActivityCompleted(shouldSave);
 
         //Once we've reviewed a completed Activity Planner, we need to delete its data

@@ -73,5 +73,6 @@ public class ActivityPlannerSaveDataManager : SceneSingleton<ActivityPlannerSave
 	public void RemoveData( int slotNumber )
 	{
 		dataList[slotNumber] = new Dictionary<string, object>();
+		PlayerPrefsManager.SaveKey( PlayerPrefKeys.ACTIVITY_MANAGER_KEY, Json.Serialize( dataList ) );
 	}
 }

@@ -21,6 +21,8 @@ public class PlannerTests
     public void J28_APlanMadeInAFreeSlotIsReviewedAScreenAnAnswerThenRemoved()
     {
         Start("Background");
+        PlayerPrefsManager.SaveKey(PlayerPrefKeys.ACTIVITY_MANAGER_KEY,
+            "[{\"Activity\":[{\"Plan\":[{\"PageTitle\":\"What Will You Do?\",\"0\":\"Read a book\"},{\"PageTitle\":\"When Will You Do It?\",\"0\":\"Sunday\"}]}],\"TITLE\":\"Plan 1 01/12/2026\"},null,null]");
         Run("tap Planner\nwait 1\ntap MakeMyPlan");
         Assert.Equal("Select Plan To Edit", Text("SelectPlan/Title"));
         Run("tap Plan2\nwait 1\ntype Input1 Walk in the park\ntap Next\nwait 0.5\ntype Input1 Saturday morning\ntap Next\nwait 0.5");
@@ -39,6 +41,14 @@ public class PlannerTests
         Assert.Equal("When Will You Do It?", Text("TitleBar"));
         Run("tap Next\nwait 0.5\ntap Finish\ntap ReviewMyPlan");
         Assert.True(Text("Plan2/Label") == "Plan 2" && !Get("Plan2").GetComponent<Collider>().enabled);
+        // A second review in the run starts as the first did; the saved data keeps neither plan.
+        Run("tap Plan1\nwait 1");
+        Assert.True(Text("TitleBar") == "What Will You Do?" && Run("show").Contains("Box1 \"Read a book"));
+        Run("tap Next\nwait 0.5");
+        Assert.Equal("When Will You Do It?", Text("TitleBar"));
+        Run("tap Next\nwait 0.5");
+        Assert.True(Shown("PlanDone") && !Shown("SummaryScreen"));
+        Assert.DoesNotContain("TITLE", PlayerPrefsManager.GetStringDataFromKey(PlayerPrefKeys.ACTIVITY_MANAGER_KEY));
     }
 
     [Fact]
