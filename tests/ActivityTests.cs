@@ -1,6 +1,5 @@
 // J27, J33-J38: the "ThinkingStraight" activity and its screens, its example, a gnat info screen and a healthy life
 // planner sub-screen, run by typed commands from "Background"; then ActivityManager's previous button across task sets.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,16 +10,6 @@ public class ActivityTests
     // The first set's answers: a situation, two thoughts (the third box left empty), a feeling with its smiley.
     const string FirstSet = "type Input1 Late for work\ntap Next\ntype Input1 I am useless\ntype Input2 Everyone saw\ntap Next\n"
         + "type Input1 Ashamed\ntap Smiley\ntap Sad\ntap Next";
-
-    static GameObject Get(string path)
-    {
-        return Example.Commands.Find(path, TextWriter.Null);
-    }
-
-    static string Text(string path)
-    {
-        return Get(path).GetComponent<tk2dTextMesh>().text;
-    }
 
     static string Typed(string path)
     {

@@ -1,6 +1,5 @@
 // J24-J26: the gallery, the gnat trapping home page and its lockable buttons, run by typed commands from the hub;
 // then the gnat progress gates of the gallery and of the lockable buttons.
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -16,14 +15,9 @@ public class GnatTests
         Run("tap " + button + "\nwait 1");
     }
 
-    static string Title()
-    {
-        return Example.Commands.Find("TitleBar", TextWriter.Null).GetComponent<tk2dTextMesh>().text;
-    }
-
     static float Alpha(string path)
     {
-        return Example.Commands.Find(path, TextWriter.Null).GetComponent<tk2dTextMesh>().color.a;
+        return Get(path).GetComponent<tk2dTextMesh>().color.a;
     }
 
     [Fact]
@@ -32,14 +26,14 @@ public class GnatTests
         Open("Gallery", Progress.SPOT_A_GNAT_COMPLETED_5_GNATS);
         Run("tap Gnat2\ntap Listen");
         AudioSource help = tk2dUIAudioManager.Instance.audio;
-        Assert.True(Title() == "Gnat2" && help.isPlaying && help.clip.name == "Gnat2");
+        Assert.True(Text("TitleBar") == "Gnat2" && help.isPlaying && help.clip.name == "Gnat2");
         Assert.Contains("Long \"Gnat2 at length\"", Run("show"));
         Run("swipe 1 3\nswipe 1 0");
-        Assert.True(Title() == "Gnat1" && !help.isPlaying);
+        Assert.True(Text("TitleBar") == "Gnat1" && !help.isPlaying);
         Run("swipe 1 0");
-        Assert.Equal("Gnat5", Title());
+        Assert.Equal("Gnat5", Text("TitleBar"));
         Run("swipe -1 0");
-        Assert.True(Title() == "Gnat1" && Example.Commands.Find("GnatInfo/Animation", TextWriter.Null).transform.childCount == 1);
+        Assert.True(Text("TitleBar") == "Gnat1" && Get("GnatInfo/Animation").transform.childCount == 1);
     }
 
     [Fact]
@@ -95,17 +89,17 @@ public class GnatTests
         Open("Gallery", Progress.NO_PROGRESS);
         Run("tap Gnat1");
         Assert.True(Shown("Padlock1") && Shown("Padlock2") && !Shown("GnatInfo"));
-        Assert.Equal(0.5f, Example.Commands.Find("Gnat1", TextWriter.Null).GetComponent<tk2dSprite>().color.a);
+        Assert.Equal(0.5f, Get("Gnat1").GetComponent<tk2dSprite>().color.a);
 
         Open("Gallery", Progress.TRAP_A_GNAT_COMPLETED_5_GNATS);
         Run("tap Gnat6");
         Assert.True(!Shown("Padlock1") && Shown("Padlock2") && !Shown("GnatInfo"));
         Run("tap Gnat5\nswipe -1 0");
-        Assert.Equal("Gnat1", Title());
+        Assert.Equal("Gnat1", Text("TitleBar"));
 
         Open("Gallery", Progress.SPOT_A_GNAT_COMPLETED_10_GNATS);
         Run("tap Gnat5\nswipe -1 0");
-        Assert.True(!Shown("Padlock1") && !Shown("Padlock2") && Title() == "Gnat6");
+        Assert.True(!Shown("Padlock1") && !Shown("Padlock2") && Text("TitleBar") == "Gnat6");
     }
 
     [Fact]

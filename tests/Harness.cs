@@ -90,10 +90,20 @@ public static class Harness
         });
     }
 
-    // Whether an active object has that name or path.
-    public static bool Shown(string name)
+    // The active object of that name or path, or null.
+    public static GameObject Get(string path)
     {
-        return Commands.Find(name, TextWriter.Null) != null;
+        return Commands.Find(path, TextWriter.Null);
+    }
+
+    public static bool Shown(string path)
+    {
+        return Get(path) != null;
+    }
+
+    public static string Text(string path)
+    {
+        return Get(path).GetComponent<tk2dTextMesh>().text;
     }
 
     public static string Encrypt(string text)

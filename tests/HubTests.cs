@@ -7,16 +7,6 @@ using static Harness;
 
 public class HubTests
 {
-    static GameObject Get(string path)
-    {
-        return Example.Commands.Find(path, TextWriter.Null);
-    }
-
-    static string Text(string path)
-    {
-        return Get(path).GetComponent<tk2dTextMesh>().text;
-    }
-
     static void Hub(int session)
     {
         Start("Background", new object[] { "SESSIONPROGRESSION", session });

@@ -1,22 +1,11 @@
 // J28: the activity planner run from the hub (a plan made in a free slot, reviewed a screen an answer, removed);
 // then the plan slots in make and review modes.
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Harness;
 
 public class PlannerTests
 {
-    static GameObject Get(string path)
-    {
-        return Example.Commands.Find(path, TextWriter.Null);
-    }
-
-    static string Text(string path)
-    {
-        return Get(path).GetComponent<tk2dTextMesh>().text;
-    }
-
     [Fact]
     public void J28_APlanMadeInAFreeSlotIsReviewedAScreenAnAnswerThenRemoved()
     {

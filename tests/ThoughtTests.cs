@@ -1,6 +1,5 @@
 // J29-J32: the slider screen (gnat swatting), the thought scroller and the core belief selection (hive hunt) and
 // splat a hive, run by typed commands from the hub.
-using System.IO;
 using UnityEngine;
 using Xunit;
 using static Harness;
@@ -8,11 +7,6 @@ using Activity = PlayerPrefKeys.ACTIVITY_ENUM;
 
 public class ThoughtTests
 {
-    static string Text(string path)
-    {
-        return Example.Commands.Find(path, TextWriter.Null).GetComponent<tk2dTextMesh>().text;
-    }
-
     // The hub with these negative thoughts kept, then the activity loaded and started.
     static void Open(string scene, params string[] thoughts)
     {
