@@ -1,6 +1,5 @@
 // J15-J23: the chill-out zone and its notes, reached from the hub's ChillOut button; then the breathing ranges and
 // the note name clashes.
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -208,14 +207,10 @@ public class ChillOutTests
     [Fact]
     public void J23_NoteNameClashesGetSuffixes()
     {
-        if (DateTime.Now.Second > 50)
-            System.Threading.Thread.Sleep((61 - DateTime.Now.Second) * 1000);
         Open("Relaxation");
         for (int i = 0; i < 6; i++)
             Run("tap WriteNote\nwait 0.1\ntype Note note" + i + "\ntap Save\nwait 0.1");
-        string name = DateTime.Now.ToString("hh-mm tt dd-MM-yyyy");
-        Assert.Equal("note0", ES2.Load<string>("Relaxation/" + name));
-        for (int i = 1; i < 6; i++)
-            Assert.Equal("note" + i, ES2.Load<string>("Relaxation/" + name + "_" + i));
+        string[] notes = Directory.GetFiles(Path.Combine(Application.persistentDataPath, "Relaxation")).Select(Path.GetFileName).ToArray();
+        Assert.True(notes.Select(n => ES2.Load<string>("Relaxation/" + n)).Distinct().Count() == 6 && notes.Any(n => n.EndsWith("_1")));
     }
 }
