@@ -79,9 +79,10 @@ public class AppManager : MonoBehaviour
 		ShowBackButtonWhileAScreenIsBelow();
 	}
 
+	// Forgets the screens that are gone; the open ones below stay
 	public static void ClearScreenBank()
 	{
-		screenBank.Clear();
+		screenBank.RemoveAll(screen => screen == null);
 	}
 
 	public static void SetScreenTitle(string title)

@@ -3,8 +3,8 @@
  * option list by swapping page objects, updating the page label and enabling only the usable
  * arrow. Scene buttons store their name as the current activity and additively load the Options
  * scene. The intro overlay is disabled once the scene has been left at least once, tracked through
- * a Play Count PlayerPrefs value, and the settings and about screens open with the global back
- * button hidden.
+ * a Play Count PlayerPrefs value, and the settings and about screens open as screens on the stack,
+ * which the global back button closes.
  */
 using UnityEngine;
 using System.Collections.Generic;

@@ -143,13 +143,13 @@ public class ChillOutTests
         Open("Relaxation");
         Run("tap Start\nwait 5");
         AudioSource voice = tk2dUIAudioManager.Instance.audio;
-        Assert.True(voice.isPlaying && voice.clip.name == "Relaxation" && !Shown("Relaxation/Finish"));
+        Assert.True(voice.isPlaying && voice.clip.name == "Relaxation" && !Shown("Finish"));
         Run("tap BackButton\nwait 0.1");
         Assert.True(!voice.isPlaying && Shown("Options"));
         Run("tap Start\nwait 21");
-        Assert.True(!voice.isPlaying && Shown("Relaxation/Finish"));
-        Run("tap Relaxation/Finish");
-        Assert.True(Shown("Relaxation/EndScreen") && !Shown("Relaxation/MainScreen"));
+        Assert.True(!voice.isPlaying && Shown("MainScreen/Finish"));
+        Run("tap Finish\nwait 0.1");
+        Assert.True(Shown("Relaxation/EndScreen") && !Shown("Relaxation/MainScreen") && !Shown("Finish"));
         Run("tap Close\nwait 0.1");
         Assert.True(Shown("EndNotes") && !Shown("Relaxation"));
     }

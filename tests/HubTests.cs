@@ -43,8 +43,9 @@ public class HubTests
         Assert.True(Shown("MainMenu/Home") && !Shown("SessionsScreen") && Text("TitleBar") == "Home");
         var back = Get("BackButton");
         Assert.True(!back.collider.enabled && !Get("BackButton/Image").renderer.enabled);
-        Run("tap Activities\nwait 0.2\ntap BackButton");
-        Assert.True(Shown("MainMenu/Home") && !Shown("ActivitiesMenu") && !back.collider.enabled);
+        // Leaving gnat trapping forgets only its own screen
+        Run("tap GnatTrapping\nwait 1\ntap BackButton\ntap Activities\nwait 0.2\ntap BackButton");
+        Assert.True(Shown("MainMenu/Home") && !Shown("ActivitiesMenu") && !back.collider.enabled && Text("TitleBar") == "Home");
         Assert.Contains("\"unsaved\": 7", File.ReadAllText(Path.Combine(Application.persistentDataPath, "playerprefs.json")));
     }
 

@@ -193,7 +193,7 @@ namespace Example.Scenes
             Text(main, "Text", "Listen and relax.");
             Sprite(main, "Spiral").gameObject.AddComponent<SprialRotator>();
             Set(relax, "clipToPlay", Clip("Relaxation", 20), "mainScreen", main,
-                "finishButton", Button(root, "Finish", relax, "OnFinishPress", false).gameObject, "endScreen", End(root, relax, "OnEndMessageClose"));
+                "finishButton", Button(main, "Finish", relax, "OnFinishPress", false).gameObject, "endScreen", End(root, relax, "OnEndMessageClose"));
         }
 
         static void Senses()
