@@ -22,20 +22,12 @@ namespace Example
             switch (words[0])
             {
                 case "tap": Find<tk2dUIItem>(tail, output)?.SimulateClick(); break;
-                case "type":
-                    var input = Find(arg, output);
-                    if (input?.GetComponent<tk2dUITextInput>() != null) input.GetComponent<tk2dUITextInput>().Type(rest);
-                    else if (input != null) output.WriteLine("? no text input on " + arg);
-                    break;
+                case "type": Find<tk2dUITextInput>(arg, output)?.Type(rest); break;
                 case "scroll":
                     var bar = Find<tk2dUIScrollbar>(arg, output);
                     if (bar != null) bar.Value = float.Parse(rest, CultureInfo.InvariantCulture);
                     break;
-                case "pick":
-                    var menu = Find(arg, output);
-                    if (menu?.GetComponent<tk2dUIDropDownMenu>() != null) menu.GetComponent<tk2dUIDropDownMenu>().Choose(rest);
-                    else if (menu != null) output.WriteLine("? no drop-down on " + arg);
-                    break;
+                case "pick": Find<tk2dUIDropDownMenu>(arg, output)?.Choose(rest); break;
                 case "toggle":
                     var toggle = Find<tk2dUIToggleButton>(tail, output);
                     if (toggle != null) toggle.IsOn = !toggle.IsOn;

@@ -4,7 +4,6 @@
  * new choices.
  */
 using System.Collections.Generic;
-using MiniJSON;
 
 public class CoreBeliefManager : Singleton<CoreBeliefManager>
 {
@@ -24,29 +23,14 @@ public class CoreBeliefManager : Singleton<CoreBeliefManager>
 				int dateStart = PlayerPrefKeys.GetPlayerPrefKeyFromActivityEnum(activity).Length;
 				foreach (string entryKey in PlayerPrefsManager.LoadPreviousEntries(new PlayerPrefKeys.ACTIVITY_ENUM[] { activity }))
 				{
-					Dictionary<string, object> entry = Json.Deserialize(PlayerPrefsManager.GetStringDataFromKey(entryKey)) as Dictionary<string, object>;
-					if (entry == null)
+					foreach (Dictionary<string, object> answer in PlayerPrefsManager.GetAllResponsesFromEntry(entryKey))
 					{
-						continue;
-					}
-
-					foreach (List<object> taskSets in entry.Values)
-					{
-						foreach (Dictionary<string, object> taskSet in taskSets)
+						if (answer.ContainsKey(DictionaryKeys.CORE_BELIEF_CHOSEN_NAME) && !answer.ContainsKey(DictionaryKeys.CORE_BELIEF_CHOSEN_DATE))
 						{
-							foreach (List<object> answers in taskSet.Values)
-							{
-								foreach (Dictionary<string, object> answer in answers)
-								{
-									if (answer.ContainsKey(DictionaryKeys.CORE_BELIEF_CHOSEN_NAME) && !answer.ContainsKey(DictionaryKeys.CORE_BELIEF_CHOSEN_DATE))
-									{
-										CoreBelief coreBelief = new CoreBelief();
-										coreBelief.coreBeliefName = (string)answer[DictionaryKeys.CORE_BELIEF_CHOSEN_NAME];
-										coreBelief.coreBeliefDateTime = entryKey.Substring(dateStart);
-										coreBeliefs.Add(coreBelief);
-									}
-								}
-							}
+							CoreBelief coreBelief = new CoreBelief();
+							coreBelief.coreBeliefName = (string)answer[DictionaryKeys.CORE_BELIEF_CHOSEN_NAME];
+							coreBelief.coreBeliefDateTime = entryKey.Substring(dateStart);
+							coreBeliefs.Add(coreBelief);
 						}
 					}
 				}

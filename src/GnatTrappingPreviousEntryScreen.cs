@@ -1,7 +1,6 @@
 // Lists the saved gnat trapping entries: the date of each, with the gnat trapped when it has one.
 using UnityEngine;
 using System.Collections.Generic;
-using MiniJSON;
 
 public class GnatTrappingPreviousEntryScreen : MonoBehaviour
 {
@@ -45,24 +44,11 @@ public class GnatTrappingPreviousEntryScreen : MonoBehaviour
 
 	private string GetGnatName(string entryKey)
 	{
-		Dictionary<string, object> entry = Json.Deserialize(PlayerPrefsManager.GetStringDataFromKey(entryKey)) as Dictionary<string, object>;
-		if (entry != null)
+		foreach (Dictionary<string, object> answer in PlayerPrefsManager.GetAllResponsesFromEntry(entryKey))
 		{
-			foreach (List<object> taskSets in entry.Values)
+			if (answer.ContainsKey(DictionaryKeys.GNAT))
 			{
-				foreach (Dictionary<string, object> taskSet in taskSets)
-				{
-					foreach (List<object> answers in taskSet.Values)
-					{
-						foreach (Dictionary<string, object> answer in answers)
-						{
-							if (answer.ContainsKey(DictionaryKeys.GNAT))
-							{
-								return (string)answer[DictionaryKeys.GNAT];
-							}
-						}
-					}
-				}
+				return (string)answer[DictionaryKeys.GNAT];
 			}
 		}
 		return null;

@@ -534,6 +534,30 @@ public static class PlayerPrefsManager
 		return colleagueResponses;
 	}
 	
+	// Every response saved in the entry under entryKey, across its task sets; none when it holds no JSON object
+	public static List<Dictionary<string, object>> GetAllResponsesFromEntry(string entryKey)
+	{
+		List<Dictionary<string, object>> responses = new List<Dictionary<string, object>>();
+		Dictionary<string, object> entry = Json.Deserialize(GetStringDataFromKey(entryKey)) as Dictionary<string, object>;
+		if (entry != null)
+		{
+			foreach (List<object> taskSets in entry.Values)
+			{
+				foreach (Dictionary<string, object> taskSet in taskSets)
+				{
+					foreach (List<object> answers in taskSet.Values)
+					{
+						foreach (Dictionary<string, object> answer in answers)
+						{
+							responses.Add(answer);
+						}
+					}
+				}
+			}
+		}
+		return responses;
+	}
+	
 	/// <summary>
 	/// Overwrites the single life planner slot; GetPreviousLifePlannerData expects this data to be
 	/// a JSON array.
