@@ -56,6 +56,7 @@ public class LoginScreenPinEntry : MonoBehaviour
 				                          true)
 				);
 			AppManager.ShowLoadingScreen();
+			numberOfAttempts = 0;
 		}
 		else
 		{
@@ -160,6 +161,7 @@ public class LoginScreenPinEntry : MonoBehaviour
         else
         {
             Debug.LogError("Unsuccessful Validation");
+            AppManager.HideLoadingScreen();
         }
     }
 

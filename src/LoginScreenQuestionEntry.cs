@@ -71,6 +71,7 @@ public class LoginScreenQuestionEntry : MonoBehaviour
 
         if (answerCorrect)
         {
+            PlayerPrefs.SetInt("questionAttempts", 0);
             pinResetScreen.SetActive(true);
             this.gameObject.SetActive(false);
         }

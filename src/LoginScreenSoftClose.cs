@@ -29,6 +29,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 			StartCoroutine( validateCodeAgainstServer( Common.Cryptography.AES.Decrypt( PlayerPrefs.GetString( "AccessCode"), "loginPassword", null, null ), true ) );
 			pinTextInput.Text = string.Empty;
 			AppManager.ShowLoadingScreen();
+			numberOfAttempts = 0;
 		}
 		else
 		{
@@ -112,6 +113,7 @@ public class LoginScreenSoftClose : MonoBehaviour {
 		else
 		{
 			Debug.LogError( "Unsuccessful Validation" );
+			AppManager.HideLoadingScreen();
 		}
 	}
 

@@ -85,11 +85,11 @@ public class LoginTests
         Run("type Pin 1111\ntap Enter");
         Assert.True(Shown("PinEntry/Retry") && PlayerPrefs.GetInt("pinAttempts") == 1);
         Run("type Pin 1234\ntap Enter\nwait 1");
-        Assert.True(Shown("MainMenu/Home"));
+        Assert.True(Shown("MainMenu/Home") && PlayerPrefs.GetInt("pinAttempts") == 0);
 
         Start("Login", Verified(), server: Refusing);
         Assert.Contains("Unsuccessful Validation", Run("type Pin 1234\ntap Enter\nwait 1"));
-        Assert.True(Shown("AppManager/Loading") && !Shown("MainMenu"));
+        Assert.True(!Shown("AppManager/Loading") && Shown("PinEntry") && !Shown("MainMenu"));
 
         Start("Login", Verified("pinAttempts", 4));
         Run("type Pin 1111\ntap Enter\ntap Enter");
@@ -141,7 +141,7 @@ public class LoginTests
         Assert.True(Shown("SoftClose/Retry") && PlayerPrefs.GetInt("pinAttempts") == 1);
         string log = Run("type SoftClose/Pin 1234\ntap SoftClose/Enter\nwait 1");
         Assert.True(log.Contains("Unsuccessful Validation") && log.Contains("key=" + key));
-        Assert.True(Shown("SoftClose"));
+        Assert.True(Shown("SoftClose") && !Shown("AppManager/Loading") && PlayerPrefs.GetInt("pinAttempts") == 0);
         Start("Background", Verified("pinAttempts", 5));
         Run("pause\ntype SoftClose/Pin 1111\ntap SoftClose/Enter");
         Assert.True(Shown("SoftLoginFail") && !Shown("SoftClose/Pin") && !Shown("SoftClose/Enter"));
