@@ -129,7 +129,7 @@ namespace RALNEDEX.Audio
 				if ( m_fFadeOutTimer <= 0 )
 				{
 					m_fFadeOutTimer = 0;
-					if ( m_eState == EMusicState.FadeToPlay )
+					if ( m_eState == EMusicState.FadeToPlay && m_eCachedMusicId != EMusicId.None )
 					{
 						EMusicId eMusicId = m_eCachedMusicId;
 						m_eCachedMusicId = EMusicId.None;
@@ -239,6 +239,7 @@ namespace RALNEDEX.Audio
 			}
 			
 			m_eCurrentMusicId = EMusicId.None;
+			m_eState = EMusicState.Idle;
 			mAudioSource.Stop();
 			
 		} // End StopMusic()
@@ -295,9 +296,9 @@ namespace RALNEDEX.Audio
 				// Requested to fade to play music Y
 				//	if there is no cached music then it is not requesting to play X,
 				//	nor Y now, so treat it as Y, cache it and return;
-				if ( m_eCachedMusicId == eMusicId )
+				if ( m_eCachedMusicId == EMusicId.None )
 				{
-					m_eCachedMusicId = EMusicId.None;
+					m_eCachedMusicId = eMusicId;
 					return;
 				}
 

@@ -309,6 +309,11 @@ namespace RALNEDEX.Audio
 
 		protected object PlaySound3D( EAudioEvent eAudioEvent, Vector3 fv3Position, bool bIsLooping, float fVolume = 1.0f )
 		{
+			if ( !m_bIsAudioEnabled )
+			{
+				return null;
+			}
+			
 			if ( mAudioEvents.IsUISound( eAudioEvent ) )
 			{
 				Debug.LogError("Use PlaySound() to play a UI sound!");
@@ -397,7 +402,7 @@ namespace RALNEDEX.Audio
 			int nNumTaunts = audioEventList.Count;
 			EAudioEvent eRandomEvent = audioEventList[UnityEngine.Random.Range(0, nNumTaunts)];
 			
-			if ( ePreviousEvent != EAudioEvent.AE_None && nNumTaunts > 1 )
+			if ( ePreviousEvent != EAudioEvent.AE_None && audioEventList.Exists( e => e != ePreviousEvent ) )
 			{
 				if ( eRandomEvent == ePreviousEvent )
 				{
@@ -444,7 +449,7 @@ namespace RALNEDEX.Audio
 				return null;
 			}
 			
-			fVolume = AdjustVolumeForDucking( eAudioEvent );
+			fVolume *= AdjustVolumeForDucking( eAudioEvent );
 			
 			fxSource.clip = audioClip;
 			fxSource.loop = bIsLooping;
@@ -485,12 +490,15 @@ namespace RALNEDEX.Audio
 			mVoiceOverAudioSourceList.Clear();
 			
 			m_nNumVOSoundsPlaying = 0;
+			MusicVolume = MAX_VOLUME_MUSIC;
 		}
 		
 		//---------------------------------------------
 		// Stops the looping sound that has the handle provided as an argument.
 		public void StopLoopingSound(object handle)
 		{
+			if (handle == null)
+				return;
 			if (handle.GetType() != typeof(AudioSource))
 			{
 				Debug.LogException(new Exception("Handle is not an AudioSource!!"));
