@@ -91,7 +91,7 @@ public class LibraryTests
         music.PlayMusic(EMusicId.InGame_01);
         Host.RunFrame();
         var track = GameObject.Find("MusicAudioSource").GetComponent<AudioSource>();
-        Assert.True(track.isPlaying && track.clip.name == "InGame_01" && track.volume == music.MusicVolume);
+        Assert.True(track.isPlaying && track.clip.name == "InGame_01" && track.volume == 0.6f * music.MusicVolume);
         music.StopMusicWithFade(1);
         Host.Run(1.2f);
         Assert.True(!track.isPlaying && music.CurrentMusicId == EMusicId.None);

@@ -121,7 +121,7 @@ namespace RALNEDEX.Audio
 			if ( !m_bIsMusicEnabled )
 				return;
 			
-			float fAudioSourceVolume = 1f;
+			float fAudioSourceVolume = m_eCurrentMusicId == EMusicId.Minigame ? 1f : 0.6f;
 			
 			if ( m_eState == EMusicState.FadeOut || m_eState == EMusicState.FadeToPlay )
 			{
@@ -144,7 +144,7 @@ namespace RALNEDEX.Audio
 				}
 				else
 				{
-					fAudioSourceVolume = m_fFadeOutTimer * m_fFadeOutDelayFactor;
+					fAudioSourceVolume *= m_fFadeOutTimer * m_fFadeOutDelayFactor;
 				}
 			}
 			
