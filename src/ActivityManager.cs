@@ -77,6 +77,7 @@ public class ActivityManager : MonoBehaviour
     public void LoadScreensForNewTaskSet()
     {
         activeTaskSet = taskSets[currentTaskSetIndex];
+        firstGameObjectInTaskSet = null;
         List<string> levelsToLoad = new List<string>();
        
         // Only if the taskset hasn't already been opened
@@ -152,7 +153,10 @@ public class ActivityManager : MonoBehaviour
     void HideLoadingScreen()  
     {
         AppManager.HideLoadingScreen();
-        firstGameObjectInTaskSet.SetActive(true);
+        if (firstGameObjectInTaskSet != null)
+        {
+            firstGameObjectInTaskSet.SetActive(true);
+        }
     }
 
     /// <summary>
@@ -216,7 +220,7 @@ public class ActivityManager : MonoBehaviour
             // This is dirty I know
             if(overlayControllers[i].gameObject.name == "PAT Additional Task" || overlayControllers[i].gameObject.name == "Spot Pat")
             {
-                return;
+                continue;
             }
             overlayControllers[i].shouldShowByDefault = false;
         }
@@ -459,14 +463,17 @@ public class ActivityManager : MonoBehaviour
             currentTaskIndex = taskSets[currentTaskSetIndex].Tasks.Count - 1;
         }
 
-        activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen.SetActive(true);
+        if (activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen != null)
+        {
+            activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen.SetActive(true);
+        }
         activeTaskSet.Tasks[currentTaskIndex].gameObject.SetActive(true);
 
         ActivityTask task = activeTaskSet.Tasks[currentTaskIndex];
-        task.gameObjectUsedForScreen.SetActive(true);
 
         if (task is UserInputActivityTask)
         {
+            task.gameObjectUsedForScreen.SetActive(true);
             OnNewScreenEnabled();
         }
     }

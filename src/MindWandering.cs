@@ -162,12 +162,14 @@ public class MindWandering : MonoBehaviour
 
 	void ShowResults()
 	{
+		isRunning = false;
+
 		tk2dTextMesh mesh = StopActivityButton.GetComponentInChildren<tk2dTextMesh>();
 		mesh.text = "Stop";
 		mesh.Commit();
 		
 		StopActivityButton.OnClick -= ShowResults;
-		StopActivityButton.OnClick += OnActivityFinished;
+		StopActivityButton.OnClick -= OnActivityFinished;
 
 		activityScreen.SetActive( false );
 		resultScreen.SetActive( true );

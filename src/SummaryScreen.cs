@@ -17,6 +17,7 @@ public class SummaryScreen : UserInputScreenBase
 	private void GetInfoFromData(List<object> listForTaskSet)
 	{
 		int index = 0;
+		int smileyIndex = 0;
 		foreach(Dictionary<string, object> dictionary in listForTaskSet)
 		{
 			  string taskTitle = (string)dictionary[DictionaryKeys.PAGE_TITLE];
@@ -38,14 +39,13 @@ public class SummaryScreen : UserInputScreenBase
 				scrollableAreas[index].ContentLength = scrollableAreas[index].MeasureContentLength();
 				index ++;
 
-				int smileyIndex = 0;
 				if(dictionary.ContainsKey(DictionaryKeys.SMILEYS))
 				{
 					List<object> smileyList = (List<object>)dictionary[DictionaryKeys.SMILEYS];
 					foreach(Dictionary<string, object> dict in smileyList)
 					{
 						var objType = dict[DictionaryKeys.SPRITE_ID];
-						Debug.Log(objType.GetType());
+						Debug.Log(objType == null ? null : objType.GetType());
 						string spriteId = (string)dict[DictionaryKeys.SPRITE_ID];
 						string collectionName = (string)dict[DictionaryKeys.SPRITE_COLLECTION_NAME];
 

@@ -81,6 +81,11 @@ public class ActivityTests
             && Typed("Box3") == "Ashamed" + nl);
         var smiley = Get("SummaryScreenWithJar/Smiley1").GetComponent<tk2dSprite>();
         Assert.True(smiley.CurrentSprite.name == "Sad" && smiley.Collection.name == "NegativeSmileys" && !Shown("Smiley2"));
+        // Each answer's smileys take the next slots; a smiley saved without its sprite is passed over.
+        Get("SummaryScreenWithJar").GetComponent<SummaryScreen>().Enabled((System.Collections.Generic.List<object>)MiniJSON.Json.Deserialize(
+            "[{\"PageTitle\":\"A\",\"0\":\"a\",\"Smiley\":[{\"SpriteId\":\"Happy\",\"SpriteCollectionName\":\"PositiveSmileys\"}]},"
+            + "{\"PageTitle\":\"B\",\"0\":\"b\",\"Smiley\":[{\"SpriteId\":null,\"SpriteCollectionName\":\"PositiveSmileys\"},{\"SpriteId\":\"Angry\",\"SpriteCollectionName\":\"NegativeSmileys\"}]}]"));
+        Assert.True(smiley.CurrentSprite.name == "Happy" && Get("Smiley2").GetComponent<tk2dSprite>().CurrentSprite.name == "Angry" && !Shown("Smiley3"));
         Run("tap Next");
         Assert.Contains("{\"PageTitle\":\"Your Answers\",\"ScreenType\":\"SummaryScreenWithJar\",\"Gnat\":null}", PlayerPrefsManager.GetCurrentData());
     }
@@ -148,5 +153,15 @@ public class ActivityTests
         Assert.True(Text("TitleBar") == "Describe The Situation" && Typed("Input1") == "Late for work");
         Run("tap Previous");
         Assert.True(Shown("ThinkingStraight/Text") && !Shown("ThinkingStraightActivity") && Text("TitleBar") == "Thinking Straight");
+        // A set begun by a task without a screen (moved on by its own content) shows no earlier screen, and Previous returns to it.
+        Begin();
+        var manager = Get("ThinkingStraightActivity").GetComponent<ActivityManager>();
+        manager.taskSets[1].Tasks.Insert(0, new GameObject("Intro").AddComponent<ActivityTask>());
+        Run(FirstSet + "\ntap Next\nwait 1");
+        Assert.True(!Shown("TextEntryScreenWithImages") && !Shown("SummaryScreenWithJar") && !Shown("AppManager/Loading"));
+        manager.OnScreenComplete();
+        Assert.True(Text("TitleBar") == "Thoughts Are Not Facts" && !Run("tap Previous").Contains("Exception") && !Shown("TextWithImageScreen"));
+        manager.OnScreenComplete();
+        Assert.True(Shown("TextWithImageScreen") && Text("TitleBar") == "Thoughts Are Not Facts");
     }
 }
