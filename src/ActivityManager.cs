@@ -463,10 +463,6 @@ public class ActivityManager : MonoBehaviour
             currentTaskIndex = taskSets[currentTaskSetIndex].Tasks.Count - 1;
         }
 
-        if (activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen != null)
-        {
-            activeTaskSet.Tasks[currentTaskIndex].gameObjectUsedForScreen.SetActive(true);
-        }
         activeTaskSet.Tasks[currentTaskIndex].gameObject.SetActive(true);
 
         ActivityTask task = activeTaskSet.Tasks[currentTaskIndex];
