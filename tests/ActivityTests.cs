@@ -1,4 +1,4 @@
-// J27, J33-J38: the "ThinkingStraight" activity and its screens, its example, a gnat info screen and a healthy life
+// The "ThinkingStraight" activity and its screens, its example, a gnat info screen and a healthy life
 // planner sub-screen, run by typed commands from "Background"; then ActivityManager's previous button across task sets.
 using System.Linq;
 using UnityEngine;
@@ -24,7 +24,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J27_AnActivityRunSavesItsAnswersEncryptedAndEndsWithItsEntryListed()
+    public void AnActivityRunSavesItsAnswersEncryptedAndEndsWithItsEntryListed()
     {
         Start("Background");
         Run("load ThinkingStraight\nwait 0.5");
@@ -50,7 +50,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J33_TextEntryScreensShowNextOnceFilledAndSaveTheChosenSmiley()
+    public void TextEntryScreensShowNextOnceFilledAndSaveTheChosenSmiley()
     {
         Begin();
         Assert.False(Shown("Next"));
@@ -71,7 +71,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J34_SummaryShowsEachEarlierAnswerInItsBoxWithItsSmiley()
+    public void SummaryShowsEachEarlierAnswerInItsBoxWithItsSmiley()
     {
         Begin();
         Run(FirstSet);
@@ -91,7 +91,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J35_TextWithImageShowsItsTaskAndPlaysItsClip()
+    public void TextWithImageShowsItsTaskAndPlaysItsClip()
     {
         Begin();
         Run(FirstSet + "\ntap Next\nwait 1\ntap Listen");
@@ -104,7 +104,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J36_GnatInfoScreenShowsTheTasksGnat()
+    public void GnatInfoScreenShowsTheTasksGnat()
     {
         Start("Background");
         Run("load GnatTrapping\nwait 0.5\ntap SpotAGnat\nwait 1\ntap Next\ntap Listen");
@@ -117,7 +117,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J37_AnExampleShowsItsPagesOneAfterAnother()
+    public void AnExampleShowsItsPagesOneAfterAnother()
     {
         Start("Background");
         Run("load ThinkingStraight\nwait 0.5\ntap Example\nwait 0.5");
@@ -130,7 +130,7 @@ public class ActivityTests
     }
 
     [Fact]
-    public void J38_LifePlannerSubScreenGivesItsAchievementOnlyWhenFilled()
+    public void LifePlannerSubScreenGivesItsAchievementOnlyWhenFilled()
     {
         Start("Background");
         Run("load HealthyLifePlanner\nwait 0.2\ntap OK");

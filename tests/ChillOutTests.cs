@@ -1,4 +1,4 @@
-// J15-J23: the chill-out zone and its notes, reached from the hub's ChillOut button; then the breathing ranges and
+// The chill-out zone and its notes, reached from the hub's ChillOut button; then the breathing ranges and
 // the note name clashes.
 using System.IO;
 using System.Linq;
@@ -23,7 +23,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J15_ChillOutMenu()
+    public void ChillOutMenu()
     {
         Start("Background");
         Run("tap ChillOut\nwait 0.1");
@@ -48,7 +48,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J16_OptionsStartsWritesAndListsNotes()
+    public void OptionsStartsWritesAndListsNotes()
     {
         Start("Background");
         ES2.Save("Calm", "Breathing/old");
@@ -65,7 +65,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J17_Breathing()
+    public void Breathing()
     {
         Open("Breathing");
         Run("tap Start\nwait 0.1\ntap Next");
@@ -87,7 +87,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J18_BodyScan()
+    public void BodyScan()
     {
         Open("Body ScanLong");
         Run("tap Start\nwait 0.1\ntap Begin");
@@ -111,7 +111,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J20_MindfulSeeing()
+    public void MindfulSeeing()
     {
         Open("MindfulSeeing");
         Run("tap Start\nwait 5");
@@ -123,7 +123,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J19_MindWandering()
+    public void MindWandering()
     {
         Open("MindWandering");
         Run("tap Start\nwait 0.1\ntap StartScreen/Start");
@@ -138,7 +138,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J21_Relaxation()
+    public void Relaxation()
     {
         Open("Relaxation");
         Run("tap Start\nwait 5");
@@ -155,7 +155,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J22_SensoryExploration()
+    public void SensoryExploration()
     {
         Open("SensoryExploration");
         Run("tap Start\nwait 0.1\ntap ChooseItem\ntap Raisin");
@@ -176,7 +176,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J23_Notes()
+    public void Notes()
     {
         Open("Relaxation");
         string folder = Path.Combine(Application.persistentDataPath, "Relaxation");
@@ -205,7 +205,7 @@ public class ChillOutTests
     }
 
     [Fact]
-    public void J23_NoteNameClashesGetSuffixes()
+    public void NoteNameClashesGetSuffixes()
     {
         Open("Relaxation");
         for (int i = 0; i < 6; i++)

@@ -1,4 +1,4 @@
-// J24-J26: the gallery, the gnat trapping home page and its lockable buttons, run by typed commands from the hub;
+// The gallery, the gnat trapping home page and its lockable buttons, run by typed commands from the hub;
 // then the gnat progress gates of the gallery and of the lockable buttons.
 using System.Linq;
 using UnityEngine;
@@ -21,7 +21,7 @@ public class GnatTests
     }
 
     [Fact]
-    public void J24_GalleryOpensAGnatAndSwipesAround()
+    public void GalleryOpensAGnatAndSwipesAround()
     {
         Open("Gallery", Progress.SPOT_A_GNAT_COMPLETED_5_GNATS);
         Run("tap Gnat2\ntap Listen");
@@ -37,7 +37,7 @@ public class GnatTests
     }
 
     [Fact]
-    public void J25_SpottingRaisesTheProgressThatTheHomePageFollows()
+    public void SpottingRaisesTheProgressThatTheHomePageFollows()
     {
         Open("GnatTrapping", Progress.NO_PROGRESS);
         Run("tap SpotAGnat\nwait 1");
@@ -65,7 +65,7 @@ public class GnatTests
     }
 
     [Fact]
-    public void J26_LockableButtonsLockClearTheirNewStarAndRenameFromSessionTwo()
+    public void LockableButtonsLockClearTheirNewStarAndRenameFromSessionTwo()
     {
         Open("GnatTrapping", Progress.NO_PROGRESS);
         Run("tap PreviousEntries");

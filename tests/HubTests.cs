@@ -1,4 +1,4 @@
-// J10-J14: the hub's main menu, screens and back, settings, sessions and the activities menu, run by typed commands
+// The hub's main menu, screens and back, settings, sessions and the activities menu, run by typed commands
 // from "Background"; then the session-progression gate of the activities menu's lockable buttons.
 using System.IO;
 using UnityEngine;
@@ -13,7 +13,7 @@ public class HubTests
     }
 
     [Fact]
-    public void J10_MainMenuLoadsThroughTheLoaderOpensItsScreensAndSoftClosesOnPause()
+    public void MainMenuLoadsThroughTheLoaderOpensItsScreensAndSoftClosesOnPause()
     {
         Hub(1);
         Run("tap Sessions");
@@ -31,7 +31,7 @@ public class HubTests
     }
 
     [Fact]
-    public void J11_BackSavesHidesItselfAtHomeAndShowsTheScreenBelow()
+    public void BackSavesHidesItselfAtHomeAndShowsTheScreenBelow()
     {
         Hub(1);
         Run("tap Sessions\nwait 0.2\ntap Session1\nwait 0.2");
@@ -50,7 +50,7 @@ public class HubTests
     }
 
     [Fact]
-    public void J12_SettingsSetTheVolumesClearDataAndUnlockASession()
+    public void SettingsSetTheVolumesClearDataAndUnlockASession()
     {
         Hub(1);
         Run("tap Settings\nscroll FX 0.3\nscroll VoiceOver 0.6");
@@ -66,7 +66,7 @@ public class HubTests
     }
 
     [Fact]
-    public void J13_ASessionButtonOpensItsPageAndActivity()
+    public void ASessionButtonOpensItsPageAndActivity()
     {
         Hub(1);
         Run("tap Sessions\nwait 0.2\ntap Session1\nwait 0.2");
@@ -78,7 +78,7 @@ public class HubTests
     }
 
     [Fact]
-    public void J14_ActivitiesMenuShowsNewGnatsOnceLocksAndOpensButtons()
+    public void ActivitiesMenuShowsNewGnatsOnceLocksAndOpensButtons()
     {
         Hub(2);
         Run("tap Activities\nwait 0.2");

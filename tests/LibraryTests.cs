@@ -1,4 +1,4 @@
-// J39-J41: the code's own libraries called as their callers call them (PlayerPrefsManager, audio, small
+// The code's own libraries called as their callers call them (PlayerPrefsManager, audio, small
 // components); then PlayerPrefsManager's entry lists.
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ using Progress = PlayerPrefsManager.gnatTrappingProgress;
 public class LibraryTests
 {
     [Fact]
-    public void J39_PlayerPrefsManagerKeepsEntriesProgressResponsesAndPlans()
+    public void PlayerPrefsManagerKeepsEntriesProgressResponsesAndPlans()
     {
         Start("Background");
         PlayerPrefsManager.CreateSave(Activity.GNAT_SPOTTING);
@@ -65,7 +65,7 @@ public class LibraryTests
     }
 
     [Fact]
-    public void J40_SoundsMusicOcclusionAndEffectsPlay()
+    public void SoundsMusicOcclusionAndEffectsPlay()
     {
         Start("Background");
         var sounds = Singleton<SoundManager>.Instance;
@@ -128,7 +128,7 @@ public class LibraryTests
     }
 
     [Fact]
-    public void J41_FloatSpinBlinkAndFade()
+    public void FloatSpinBlinkAndFade()
     {
         Start("Background");
         var bob = Add<FloatEffect>(new GameObject("Bob"), "MaxDistance", 1f, "MinDistance", 1f, "speed", 2f);
@@ -170,7 +170,7 @@ public class LibraryTests
     }
 
     [Fact]
-    public void J41_ImagePlannedTaskNewActivityOverlaysAndBackground()
+    public void ImagePlannedTaskNewActivityOverlaysAndBackground()
     {
         Start("Background");
         var photo = Add<ImageInfo>(new GameObject("Photo"), "spriteFromTexture", new GameObject("Picture").AddComponent<tk2dSpriteFromTexture>(), "maxSize", new Vector2(200, 100));

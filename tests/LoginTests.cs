@@ -1,4 +1,4 @@
-// J1-J9: the start and the login screens, run by typed commands; J4-J7 and J9 from the state a passed check leaves.
+// The start and the login screens, run by typed commands; those past the access check from a passed check's state.
 using UnityEngine;
 using Xunit;
 using static Harness;
@@ -8,7 +8,7 @@ public class LoginTests
     static readonly string[] Q = Example.Scenes.Login.Questions;
 
     [Fact]
-    public void J1_AndroidWaitsForTheObbThenReachesLogin()
+    public void AndroidWaitsForTheObbThenReachesLogin()
     {
         Start("ObbDownloader", platform: "Android");
         Run("wait 2");
@@ -22,7 +22,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J2_RoutesByAccessCodeVerified()
+    public void RoutesByAccessCodeVerified()
     {
         Start("Login");
         Assert.True(Shown("AccessCode") && !Shown("PinEntry"));
@@ -31,7 +31,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J3_AccessCodeScreen()
+    public void AccessCodeScreen()
     {
         Start("Login");
         Run("tap OK");
@@ -49,7 +49,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J4_PinCreation()
+    public void PinCreation()
     {
         Start("Login", new object[] { "AccessCode", Encrypt("CODE42") });
         Assert.Contains("Shifting Focus", Run("type Pin 1234\nwait 1.1"));
@@ -65,7 +65,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J5_SecurityQuestionCreation()
+    public void SecurityQuestionCreation()
     {
         Start("Login", new object[] { "AccessCode", Encrypt("CODE42") });
         Run($"type Pin 1234\ntype Confirm 1234\ntap OK\npick Question {Q[2]}\ntype Answer Rex\ntap OK");
@@ -79,7 +79,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J6_PinEntry()
+    public void PinEntry()
     {
         Start("Login", Verified());
         Run("type Pin 1111\ntap Enter");
@@ -102,7 +102,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J7_SecurityQuestionEntry()
+    public void SecurityQuestionEntry()
     {
         Start("Login", Verified("pinAttempts", 6));
         Run("tap OK");
@@ -121,7 +121,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J8_LoginFailed()
+    public void LoginFailed()
     {
         Start("Login", Verified("pinAttempts", 6));
         Run("tap LoginFail/OK");
@@ -132,7 +132,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void J9_SoftClose()
+    public void SoftClose()
     {
         Start("Login", Verified(), server: Refusing);
         string key = Run("type Pin 1234\ntap Enter\nwait 1").Split("key=")[1].Split(' ')[0];

@@ -1,4 +1,4 @@
-// J28: the activity planner run from the hub (a plan made in a free slot, reviewed a screen an answer, removed);
+// The activity planner run from the hub (a plan made in a free slot, reviewed a screen an answer, removed);
 // then the plan slots in make and review modes.
 using UnityEngine;
 using Xunit;
@@ -7,7 +7,7 @@ using static Harness;
 public class PlannerTests
 {
     [Fact]
-    public void J28_APlanMadeInAFreeSlotIsReviewedAScreenAnAnswerThenRemoved()
+    public void APlanMadeInAFreeSlotIsReviewedAScreenAnAnswerThenRemoved()
     {
         Start("Background");
         PlayerPrefsManager.SaveKey(PlayerPrefKeys.ACTIVITY_MANAGER_KEY,

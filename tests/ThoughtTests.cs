@@ -1,4 +1,4 @@
-// J29-J32: the slider screen (gnat swatting), the thought scroller and the core belief selection (hive hunt) and
+// The slider screen (gnat swatting), the thought scroller and the core belief selection (hive hunt) and
 // splat a hive, run by typed commands from the hub.
 using UnityEngine;
 using Xunit;
@@ -22,7 +22,7 @@ public class ThoughtTests
     }
 
     [Fact]
-    public void J29_SlidersRateTheThoughtsBeforeAndAfter()
+    public void SlidersRateTheThoughtsBeforeAndAfter()
     {
         Open("GnatSwatting");
         Run("type Input1 I am useless\ntap Next\nwait 0.5\ntap Previous\ntype Input3 Nobody likes me\ntap Next\nwait 0.5");
@@ -40,7 +40,7 @@ public class ThoughtTests
     }
 
     [Fact]
-    public void J30_KeptThoughtsAreTogglesAndNextWaitsForOne()
+    public void KeptThoughtsAreTogglesAndNextWaitsForOne()
     {
         Open("HiveHunt", "I am useless", "", "Nobody likes me");
         string shown = Run("show");
@@ -56,7 +56,7 @@ public class ThoughtTests
     }
 
     [Fact]
-    public void J31_ABeliefFromTheTableUnderTheChosenThoughts()
+    public void ABeliefFromTheTableUnderTheChosenThoughts()
     {
         Open("HiveHunt", "I am useless");
         Run("toggle Thought(Clone)\ntap Next\nwait 0.5");
@@ -75,7 +75,7 @@ public class ThoughtTests
     }
 
     [Fact]
-    public void J32_SplatAHiveWeighsTheEvidenceAndLeavesEarlyForTheTherapist()
+    public void SplatAHiveWeighsTheEvidenceAndLeavesEarlyForTheTherapist()
     {
         Start("Background", new object[] { "SESSIONPROGRESSION", 3 });
         PlayerPrefsManager.CreateSave(Activity.HIVE_HUNT);
