@@ -110,8 +110,8 @@ public class ActivityManager : MonoBehaviour
     /// <summary>
     /// Called upon a new screen being loaded in 
     /// </summary>
-    /// <param name="gameObject">New Screen</param>
-    public void OnNewScreenLoaded(GameObject gameObject)
+    /// <param name="screen">New Screen</param>
+    public void OnNewScreenLoaded(GameObject screen)
     {
         
         int i = 0;
@@ -123,9 +123,9 @@ public class ActivityManager : MonoBehaviour
             {
                 UserInputActivityTask task = (UserInputActivityTask)(activeTaskSet.Tasks[i]);
                 // The task matches the new screen if the names match and it has no screen yet
-                if (gameObject.name == task.sceneNameToOpen && task.gameObjectUsedForScreen == null)
+                if (screen.name == task.sceneNameToOpen && task.gameObjectUsedForScreen == null)
                 {
-                    task.gameObjectUsedForScreen = gameObject;
+                    task.gameObjectUsedForScreen = screen;
                     break;
                 }
             }
@@ -139,11 +139,11 @@ public class ActivityManager : MonoBehaviour
         }
         
         // Deactivate the new screen set in the taskset
-        gameObject.SetActive(false);
+        screen.SetActive(false);
 
         if (i == 0)
         {
-            firstGameObjectInTaskSet = gameObject;
+            firstGameObjectInTaskSet = screen;
         }
     }
 
