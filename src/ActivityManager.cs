@@ -406,13 +406,10 @@ public class ActivityManager : MonoBehaviour
     protected List<object> GetDataFromSpecifiedTaskSet(string savedActivityDataJSON, string taskSetName)
     {
         Dictionary<string, object> dataDictionary = (Dictionary<string, object>)MiniJSON.Json.Deserialize(savedActivityDataJSON);
-        int i = 0;
         List<object> dataFromSavedActivityData = null;
 
         foreach (List<object> obj in dataDictionary.Values)
         {
-            int j = 0;
-
             foreach (Dictionary<string, object> entry in obj)
             {
                 if (entry.ContainsKey(taskSetName))
@@ -420,7 +417,6 @@ public class ActivityManager : MonoBehaviour
                     dataFromSavedActivityData = (List<object>)entry[taskSetName];
                     break;
                 }
-                j++;
             }
         }
 
