@@ -37,9 +37,7 @@ public class ActivityPlannerSaveDataManager : SceneSingleton<ActivityPlannerSave
 		{
 			string json = PlayerPrefsManager.GetStringDataFromKey( PlayerPrefKeys.ACTIVITY_MANAGER_KEY );
 			
-			object data = Json.Deserialize( json );
-			
-			dataList = (List<object>)data;
+			dataList = (List<object>)Json.Deserialize( json );
 		}
 	}
 
