@@ -57,7 +57,5 @@ public class BackButton : MonoBehaviour
             AppManager.RemoveScreen();
         }
 
-        var buttonName = this.gameObject.name;
-
 	}
 }
