@@ -45,7 +45,7 @@ public class BreathingExercise : MonoBehaviour
 
 	void OnBreathingScrollbarChange( tk2dUIScrollbar scrollbar )
 	{
-		timeToPlay = MINIMUM_TIME + (Mathf.Round( scrollbar.Value * ( 8 ) ));
+		timeToPlay = MINIMUM_TIME + (Mathf.Round( scrollbar.Value * ( MAXIMUM_TIME ) ));
 		paceTextMesh.text = timeToPlay.ToString() + " Seconds";
 		paceTextMesh.Commit();
 	}
