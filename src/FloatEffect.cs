@@ -9,14 +9,14 @@ public class FloatEffect : MonoBehaviour
 	public float MinDistance;
 	public float speed;
 
-	private float randomSeed = 0.3f;
+	private float speedRangeFactor = 0.3f;
 
 	// Use this for initialization
 	private void Start()
 	{
 		StartLocY = gameObject.transform.position.y;
 		floatingup = false;
-		speed = Random.Range(speed * randomSeed, speed / randomSeed);
+		speed = Random.Range(speed * speedRangeFactor, speed / speedRangeFactor);
 	}
 	
 	// Update is called once per frame
