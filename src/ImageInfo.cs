@@ -25,9 +25,9 @@ public class ImageInfo : MonoBehaviour
 		spriteFromTexture.Create( size, texture, tk2dBaseSprite.Anchor.MiddleCenter );
 
 		Vector2 imageSize = new Vector2( spriteFromTexture.texture.width, spriteFromTexture.texture.height );
-		Vector2 currentSize = new Vector2( maxSize.x/imageSize.x, maxSize.y/imageSize.y );
+		Vector2 scale = new Vector2( maxSize.x/imageSize.x, maxSize.y/imageSize.y );
 		
-		spriteFromTexture.GetComponent<tk2dSprite>().scale = new Vector3( currentSize.x, currentSize.y, 1 );
+		spriteFromTexture.GetComponent<tk2dSprite>().scale = new Vector3( scale.x, scale.y, 1 );
 	}
 
 	void ApplyChanges()
