@@ -37,13 +37,13 @@ public class LoginScreenQuestionEntry : MonoBehaviour
         questionAnswers = new string[2];
         for (int i = 0; i < questionCreationScreens.Length;i++ )
         {
-            string unformattedQuestion = PlayerPrefs.GetString(questionCreationScreens[i].playerPrefQuestionSaveKey);
-            string formattedQuestion = Common.Cryptography.AES.Decrypt(unformattedQuestion, "loginPassword", null, null);
+            string encryptedQuestion = PlayerPrefs.GetString(questionCreationScreens[i].playerPrefQuestionSaveKey);
+            string question = Common.Cryptography.AES.Decrypt(encryptedQuestion, "loginPassword", null, null);
 
-            string unformattedAnswer = PlayerPrefs.GetString(questionCreationScreens[i].playerPrefQuestionAnswerKey);
-            questionAnswers[i] = Common.Cryptography.AES.Decrypt(unformattedAnswer, "loginPassword", null, null);
+            string encryptedAnswer = PlayerPrefs.GetString(questionCreationScreens[i].playerPrefQuestionAnswerKey);
+            questionAnswers[i] = Common.Cryptography.AES.Decrypt(encryptedAnswer, "loginPassword", null, null);
 
-            questionTextMeshs[i].text = formattedQuestion;
+            questionTextMeshs[i].text = question;
             questionTextMeshs[i].Commit();
         }
 
