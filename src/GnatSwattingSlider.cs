@@ -88,8 +88,7 @@ public class GnatSwattingSlider : MonoBehaviour
 
     void OnScroll()
     {
-        float newValue = scrollBar.Value * 100;
-        int roundedValue = Mathf.RoundToInt(newValue);
+        int roundedValue = Mathf.RoundToInt(scrollBar.Value * 100);
 
         activeTextMesh.text = roundedValue.ToString() + "%";
         activeTextMesh.Commit();
