@@ -447,17 +447,17 @@ public static class PlayerPrefsManager
 	public static List<object> GetResponsesFromFirstActivityTaskSet(Dictionary<string, object> dict)
 	{
 		// We go through the dictionary and grab the citizens
-		foreach(List<object> citizenObjectList in dict.Values)
+		foreach(List<object> taskSets in dict.Values)
 		{
 			
 			// Returns the first list value of the first dictionary in the first list, whatever its
 			// key. If dict or those lists are empty, it logs an error and returns null.
-			foreach(Dictionary<string, object> citizenDictionary in citizenObjectList)
+			foreach(Dictionary<string, object> taskSet in taskSets)
 			{
-				Debug.Log ("Items in list: " + citizenDictionary.Count);
+				Debug.Log ("Items in list: " + taskSet.Count);
 				
 				// Now we go through the values
-				foreach(List<object> answerObject in citizenDictionary.Values)
+				foreach(List<object> answerObject in taskSet.Values)
 				{
 					// We return just the first object
 					return answerObject;	
@@ -474,20 +474,20 @@ public static class PlayerPrefsManager
 	public static List<object> GetResponsesFromTargetActivityTaskSet(Dictionary<string, object> dict, string targetActivityTaskSetName)
 	{
 		// We go through the dictionary and grab the citizens
-		foreach(List<object> citizenObjectList in dict.Values)
+		foreach(List<object> taskSets in dict.Values)
 		{
 			
-			foreach(Dictionary<string, object> citizenDictionary in citizenObjectList)
+			foreach(Dictionary<string, object> taskSet in taskSets)
 			{
-				Debug.Log ("Items in list: " + citizenDictionary.Count);
+				Debug.Log ("Items in list: " + taskSet.Count);
 				
-				foreach(string key in citizenDictionary.Keys)
+				foreach(string key in taskSet.Keys)
 				{
 					Debug.Log (key);
 				}
 				
 				// Now we go through the values
-				foreach(List<object> answerObject in citizenDictionary.Values)
+				foreach(List<object> answerObject in taskSet.Values)
 				{
 
 				}
@@ -506,32 +506,32 @@ public static class PlayerPrefsManager
 	/// </summary>
 	public static List<object> GetAllResponsesForScreenType(Dictionary<string, object> dict, string pageType)
 	{
-		List<object> colleagueResponses = new List<object>();
+		List<object> matchingResponses = new List<object>();
 		
 		// We go through the dictionary and grab the citizens
-		foreach(List<object> citizenObjectList in dict.Values)
+		foreach(List<object> taskSets in dict.Values)
 		{
 			
-			foreach(Dictionary<string, object> citizenDictionary in citizenObjectList)
+			foreach(Dictionary<string, object> taskSet in taskSets)
 			{
-				Debug.Log ("Items in list: " + citizenDictionary.Count);
+				Debug.Log ("Items in list: " + taskSet.Count);
 				
 				// Now we go through the values
-				foreach(List<object> answerObject in citizenDictionary.Values)
+				foreach(List<object> answerObject in taskSet.Values)
 				{
 					foreach(Dictionary<string, object> responseDict in answerObject)
 					{
 						if((string)responseDict[DictionaryKeys.SCREEN_TYPE] == pageType)
 						{
 							Debug.Log ((string)responseDict[DictionaryKeys.SCREEN_TYPE]);
-							colleagueResponses.Add(responseDict);
+							matchingResponses.Add(responseDict);
 						}
 					}
 				}
 			}
 		}
 		
-		return colleagueResponses;
+		return matchingResponses;
 	}
 	
 	// Every response saved in the entry under entryKey, across its task sets; none when it holds no JSON object
