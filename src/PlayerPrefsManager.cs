@@ -581,9 +581,7 @@ public static class PlayerPrefsManager
 			string decryptedEntry = Common.Cryptography.AES.Decrypt(lifePlannerData, password);
 			
 			// We deserialize the data
-			List<object> data = (List<object>)Json.Deserialize(decryptedEntry);	
-			
-			return data;
+			return (List<object>)Json.Deserialize(decryptedEntry);
 		}
 		
 		// Null means no life planner data was ever saved.
