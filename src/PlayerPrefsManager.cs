@@ -593,9 +593,8 @@ public static class PlayerPrefsManager
 	/// and for TRAP_A_GNAT it excludes keys already completed through gnat trapping.
 	/// </summary>
 	public static int GetNumberOfResponses(PlayerPrefKeys.ACTIVITY_ENUM activityType){
-		PlayerPrefKeys.ACTIVITY_ENUM[] ActivityType = {activityType};
-		List<string> previousEntries = LoadPreviousEntries (ActivityType);
-		return previousEntries.Count;
+		PlayerPrefKeys.ACTIVITY_ENUM[] activityTypes = {activityType};
+		return LoadPreviousEntries (activityTypes).Count;
 	}
 
 	#endregion
