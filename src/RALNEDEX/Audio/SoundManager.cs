@@ -388,8 +388,7 @@ namespace RALNEDEX.Audio
 				Debug.Log("No audio events for this sound!");
 				return EAudioEvent.AE_None;
 			}
-			int nNumTaunts = audioEventList.Count;
-			return audioEventList[UnityEngine.Random.Range(0, nNumTaunts)];
+			return audioEventList[UnityEngine.Random.Range(0, audioEventList.Count)];
 		}
 		public EAudioEvent GetRandomAudioEventAndPreventRepeat( System.Collections.Generic.List<EAudioEvent> audioEventList, EAudioEvent ePreviousEvent )
 		{
@@ -399,8 +398,7 @@ namespace RALNEDEX.Audio
 				Debug.Log("No audio events for this sound!");
 				return EAudioEvent.AE_None;
 			}
-			int nNumTaunts = audioEventList.Count;
-			EAudioEvent eRandomEvent = audioEventList[UnityEngine.Random.Range(0, nNumTaunts)];
+			EAudioEvent eRandomEvent = audioEventList[UnityEngine.Random.Range(0, audioEventList.Count)];
 			
 			if ( ePreviousEvent != EAudioEvent.AE_None && audioEventList.Exists( e => e != ePreviousEvent ) )
 			{
