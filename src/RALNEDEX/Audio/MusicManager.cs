@@ -76,11 +76,11 @@ namespace RALNEDEX.Audio
 		
 		private void InitMusicEvents()
 		{
-			GameObject audioEvents = Instantiate( Resources.Load( "_MusicEvents" ) ) as GameObject;
-			audioEvents.name = "_MusicEvents";
-			audioEvents.transform.parent = gameObject.transform;
+			GameObject musicEvents = Instantiate( Resources.Load( "_MusicEvents" ) ) as GameObject;
+			musicEvents.name = "_MusicEvents";
+			musicEvents.transform.parent = gameObject.transform;
 			
-			mMusicEvents = audioEvents.GetComponent<MusicEvents>();
+			mMusicEvents = musicEvents.GetComponent<MusicEvents>();
 		} // End InitMusicEvents()
 		
 		private void InitAudioSource()
