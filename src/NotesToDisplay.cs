@@ -10,8 +10,7 @@ public class NotesToDisplay : MonoBehaviour
 
     void OnRetrieveNotes()
     {
-        string buttonName = gameObject.name;
-        GameManager.instance.SetButtonName(buttonName);
+        GameManager.instance.SetButtonName(gameObject.name);
         Application.LoadLevelAdditive("ReviewNotes");
     }
 
