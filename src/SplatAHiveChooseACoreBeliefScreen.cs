@@ -44,9 +44,7 @@ public class SplatAHiveChooseACoreBeliefScreen : UserInputScreenBase
 
 	private List<CoreBelief> GetCoreBeliefs()
 	{
-		List<CoreBelief> cbs = Singleton<CoreBeliefManager>.Instance.CoreBeliefs;
-
-		return cbs;
+		return Singleton<CoreBeliefManager>.Instance.CoreBeliefs;
 	}
 
 	private void OnButtonClicked(tk2dUIItem button)
