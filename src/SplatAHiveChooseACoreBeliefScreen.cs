@@ -22,17 +22,17 @@ public class SplatAHiveChooseACoreBeliefScreen : UserInputScreenBase
 		List<CoreBelief> coreBeliefs = GetCoreBeliefs();
 		for(int i = 0; i < coreBeliefs.Count; i ++)
 		{
-			GameObject newThought = (GameObject) Instantiate(coreBeliefPrefab);
-			newThought.transform.parent = scrollableAreaContent;
-			newThought.transform.localPosition = startPointForInstantiationLocalPos;
+			GameObject newCoreBelief = (GameObject) Instantiate(coreBeliefPrefab);
+			newCoreBelief.transform.parent = scrollableAreaContent;
+			newCoreBelief.transform.localPosition = startPointForInstantiationLocalPos;
 
-			tk2dTextMesh tm = newThought.GetComponentInChildren<tk2dTextMesh>();
+			tk2dTextMesh tm = newCoreBelief.GetComponentInChildren<tk2dTextMesh>();
 			tm.text = coreBeliefs[i].coreBeliefName;
 			tm.Commit();
 
 			startPointForInstantiationLocalPos.y += DISTANCE_BETWEEN_COREBELIEFS;
 
-			tk2dUIItem itm = newThought.GetComponentInChildren<tk2dUIItem>();
+			tk2dUIItem itm = newCoreBelief.GetComponentInChildren<tk2dUIItem>();
 			var attacher = itm.gameObject.AddComponent<CoreBeliefAttachmentScript>();
 			attacher.coreBelief = coreBeliefs[i];
 
