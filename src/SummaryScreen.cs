@@ -44,8 +44,8 @@ public class SummaryScreen : UserInputScreenBase
 					List<object> smileyList = (List<object>)dictionary[DictionaryKeys.SMILEYS];
 					foreach(Dictionary<string, object> dict in smileyList)
 					{
-						var objType = dict[DictionaryKeys.SPRITE_ID];
-						Debug.Log(objType == null ? null : objType.GetType());
+						var spriteIdValue = dict[DictionaryKeys.SPRITE_ID];
+						Debug.Log(spriteIdValue == null ? null : spriteIdValue.GetType());
 						string spriteId = (string)dict[DictionaryKeys.SPRITE_ID];
 						string collectionName = (string)dict[DictionaryKeys.SPRITE_COLLECTION_NAME];
 
