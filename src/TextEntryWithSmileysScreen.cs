@@ -22,7 +22,7 @@ public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
 
 		Dictionary<string, object> element;
 
-		List<object> temp = new List<object>();
+		List<object> smileys = new List<object>();
 
 		for(int i = 0; i < smileyControls.Length; i ++)
 		{
@@ -32,10 +32,10 @@ public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
 
 				element.Add(DictionaryKeys.SPRITE_ID, smileyControls[i].smileySpriteId);
 				element.Add(DictionaryKeys.SPRITE_COLLECTION_NAME, smileyControls[i].spriteCollectionData.spriteCollectionName);
-				temp.Add(element);
+				smileys.Add(element);
 			}
 		}
-		parameters.Add("Smiley", temp);
+		parameters.Add("Smiley", smileys);
 		return parameters;
 	}
 
