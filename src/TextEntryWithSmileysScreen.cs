@@ -39,9 +39,9 @@ public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
 		return parameters;
 	}
 
-	public void PreFillTextMesh(string[] textFields, string[] smileySpriteIds, tk2dSpriteCollectionData [] spriteCollectionData, bool allowUserInput)
+	public void PreFillTextMesh(string[] textFields, string[] smileySpriteIds, tk2dSpriteCollectionData [] spriteCollectionData, bool prohibitUserInput)
 	{
-		base.PreFillTextMesh (textFields, allowUserInput);
+		base.PreFillTextMesh (textFields, prohibitUserInput);
 
 		for(int i = 0; i < smileyControls.Length; i ++)
 		{
