@@ -211,7 +211,7 @@ public static class PlayerPrefsManager
 		string encryptedEntry = Common.Cryptography.AES.Encrypt(previousEntriesAsString, password);
 		
 		// We can then save
-		PlayerPrefs.SetString(PlayerPrefKeys.GetPlayerPrefKeyFromActivityEnum(activityEnum) + "PREVIOUSENTRIES", encryptedEntry);
+		PlayerPrefs.SetString(PlayerPrefKeys.GetPlayerPrefKeyFromActivityEnum(activityEnum) + PlayerPrefKeys.PREVIOUS_ENTRIES_KEYS, encryptedEntry);
 		// This Save also flushes the entry data written by SaveProgress and the most recent key
 		// set above.
 		PlayerPrefs.Save();
@@ -446,7 +446,7 @@ public static class PlayerPrefsManager
 	// Method is used to get the responses from the first task set
 	public static List<object> GetResponsesFromFirstActivityTaskSet(Dictionary<string, object> dict)
 	{
-		// We go through the dictionary and grab the citizens
+		// We go through the dictionary and grab the task sets
 		foreach(List<object> taskSets in dict.Values)
 		{
 			
@@ -473,7 +473,7 @@ public static class PlayerPrefsManager
 	// Method is used to get the responses from a particular task set
 	public static List<object> GetResponsesFromTargetActivityTaskSet(Dictionary<string, object> dict, string targetActivityTaskSetName)
 	{
-		// We go through the dictionary and grab the citizens
+		// We go through the dictionary and grab the task sets
 		foreach(List<object> taskSets in dict.Values)
 		{
 			
@@ -508,7 +508,7 @@ public static class PlayerPrefsManager
 	{
 		List<object> matchingResponses = new List<object>();
 		
-		// We go through the dictionary and grab the citizens
+		// We go through the dictionary and grab the task sets
 		foreach(List<object> taskSets in dict.Values)
 		{
 			

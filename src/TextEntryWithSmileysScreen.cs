@@ -35,7 +35,7 @@ public class TextEntryWithSmileysScreen : TextEntryScreenWithImages
 				smileys.Add(element);
 			}
 		}
-		parameters.Add("Smiley", smileys);
+		parameters.Add(DictionaryKeys.SMILEYS, smileys);
 		return parameters;
 	}
 
