@@ -95,7 +95,7 @@ namespace RALNEDEX.Audio
 			}
 		}
 		//---------------------------------------------
-		public void ResetTVDoctorCount()
+		public void ResetVOSoundCount()
 		{
 			m_nNumVOSoundsPlaying = 0;
 		}		
