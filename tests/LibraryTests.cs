@@ -98,8 +98,9 @@ public class LibraryTests
         music.PlayMusic(EMusicId.InGame_01);
         music.PlayMusicWithFadeOut(EMusicId.InGame_02, 1);
         music.PlayMusicWithFadeOut(EMusicId.InGame_02, 1);
-        Host.Run(1.2f);
-        Assert.True(track.isPlaying && track.clip.name == "InGame_02");
+        for (int frame = 0; frame < 40 && track.clip.name != "InGame_02"; frame++)
+            Host.RunFrame();
+        Assert.True(track.isPlaying && track.clip.name == "InGame_02" && track.volume == 0.6f * music.MusicVolume);
         music.PlayMusicWithFadeOut(EMusicId.InGame_03, 1);
         music.StopMusicWithFade(1);
         Host.Run(1.2f);

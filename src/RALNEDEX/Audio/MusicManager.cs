@@ -115,13 +115,16 @@ namespace RALNEDEX.Audio
 		}
 		private EMusicState m_eState;
 		
+		// The current track's gameplay volume: full for the minigame
+		private float TrackVolume { get { return m_eCurrentMusicId == EMusicId.Minigame ? 1f : 0.6f; } }
+		
 		
 		void Update()
 		{
 			if ( !m_bIsMusicEnabled )
 				return;
 			
-			float fAudioSourceVolume = m_eCurrentMusicId == EMusicId.Minigame ? 1f : 0.6f;
+			float fAudioSourceVolume = TrackVolume;
 			
 			if ( m_eState == EMusicState.FadeOut || m_eState == EMusicState.FadeToPlay )
 			{
@@ -139,7 +142,7 @@ namespace RALNEDEX.Audio
 					{
 						StopMusic();
 					}
-					mAudioSource.volume = Singleton<SoundManager>.Instance.MusicVolume;
+					mAudioSource.volume = Singleton<SoundManager>.Instance.MusicVolume * TrackVolume;
 					return;
 				}
 				else
@@ -187,7 +190,7 @@ namespace RALNEDEX.Audio
 			
 			mAudioSource.clip = audioClip;
 			
-			float musicVolume = eMusicId == EMusicId.Minigame ? 1f : 0.6f; // setting to this since this is for gameplay only
+			float musicVolume = TrackVolume; // setting to this since this is for gameplay only
 			mAudioSource.volume = musicVolume * MusicVolume;
 			mAudioSource.pitch = 1;
 			mAudioSource.Play();
