@@ -102,18 +102,22 @@ namespace UnityEngine
 
         public static void Pause(bool paused)
         {
-            foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
-                if (!mb.destroyed && mb.go.activeInHierarchy && !mb.go.IsAsset)
-                    Engine.Call(mb, "OnApplicationPause", paused);
+            Broadcast("OnApplicationPause", paused);
         }
 
         // The app quits, as the engine quits it: OnApplicationQuit to the behaviours, then PlayerPrefs written.
         public static void Quit()
         {
+            Broadcast("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+
+        // The application message to every live behaviour in the scenes.
+        static void Broadcast(string message, object arg = null)
+        {
             foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
                 if (!mb.destroyed && mb.go.activeInHierarchy && !mb.go.IsAsset)
-                    Engine.Call(mb, "OnApplicationQuit");
-            PlayerPrefs.Save();
+                    Engine.Call(mb, message, arg);
         }
 
         public static bool QuitCalled { get; internal set; }
